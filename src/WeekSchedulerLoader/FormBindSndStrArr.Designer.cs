@@ -32,7 +32,7 @@ namespace WeekSchedulerLoader
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.buttonSaveAndExit = new System.Windows.Forms.Button();
-            this.dataGridViewSnd = new WeekSchedulerLoader.DragDropAbleDataGridView();
+            this.dataGridViewSnd = new global::DragDropAbleDataGridView();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewSnd)).BeginInit();
             this.SuspendLayout();
             // 

@@ -81,6 +81,8 @@ namespace WeekSchedulerLoader
 
 		private bool allowDrop;
 
+        private bool listBoxTablesRefreshing;
+
         private SortableBindingList<Note> dataGridBuffer = new SortableBindingList<Note>();
 
         private SortableBindingList<Note> src = new SortableBindingList<Note>();
@@ -400,16 +402,6 @@ namespace WeekSchedulerLoader
             currProject.sndTrkFiles.Add(filePath);
 
             return (ushort) (currProject.sndTrkFiles.IndexOf(filePath) + 1);
-        }
-
-        private byte GetNumRelay(Relay relay)
-        {
-			if (relay == null)
-			{
-				return 0;
-			}
-
-            return relay.Num;
         }
 
         private void GetNoteRelay(ref Relay relay, ref object relayDescr)
@@ -1249,7 +1241,14 @@ namespace WeekSchedulerLoader
         {
             // update data in listBoxTables 
             CurrencyManager cm = (CurrencyManager)this.BindingContext[listBoxTables.DataSource];
-            cm.Refresh();
+            // Under Mono the refresh raises SelectedIndexChanged, whose handler comes back here;
+            // that inner call skips the refresh and only writes the description.
+            if (!listBoxTablesRefreshing)
+            {
+                listBoxTablesRefreshing = true;
+                try { cm.Refresh(); }
+                finally { listBoxTablesRefreshing = false; }
+            }
 
             Table table = ListBoxTablesGetSelectedTable();
 
@@ -1891,15 +1890,7 @@ namespace WeekSchedulerLoader
 
             List<string> fileList = new List<string>();
 
-            string relaysStr = "";
-            foreach (Table table in tables)
-            {
-                int tableInd = tables.IndexOf(table);
-                // tableStr.csv holds one line per table, in the form "number;name". Numbers are
-                // 1-based list positions, so the second table gives "2;Name" and its notes go into
-                // 2.csv.
-                relaysStr += (tables.IndexOf(table) + 1).ToString() + ";" + table.Name + Environment.NewLine;
-            }
+            string relaysStr = currProject.GetTableStrCsv();
             try
             {
                 string path = dir + @"tables" + @"\" + "tableStr" + ".csv";
@@ -1913,19 +1904,7 @@ namespace WeekSchedulerLoader
                 exceptions.Add(ex);
             }
 
-            string relsStr = "";
-            for (int ind = 0; ind < currProject.weekTables.Length; ++ind)
-            {
-                UInt32 weekTablesInd = 0;
-                // One line per weekday, holding the 1-based number of the bound table, with 0 for
-                // a day without a table. The value is cast to byte, so table numbers above 255
-                // would wrap.
-                if (currProject.weekTables[ind] != null)
-                {
-                    weekTablesInd = (byte)(tables.IndexOf(currProject.weekTables[ind]) + 1);
-                }
-                relsStr += weekTablesInd.ToString() + Environment.NewLine;
-            }
+            string relsStr = currProject.GetWeekTablesCsv();
             try
             {
                 string path = dir + @"tables" + @"\" + "weektables" + ".csv";
@@ -1985,48 +1964,7 @@ namespace WeekSchedulerLoader
 
             foreach (Table table in tables)
             {
-                string strTable = "";
-
-                SortableBindingList<Note> notes = table.Notes;
-                foreach (Note note in notes)
-                {
-                    if (note.TypeOfNote == Note.TYPE_OF_NOTE.RELAY_NOTE)
-                    {
-                        if (note.TimeOn != null && note.TimeOff != null)
-                        {
-                            // A relay row has the form name;on h;m;s;off h;m;s;relay number;type,
-                            // for example "Bell;8;0;0;8;0;5;2;0;", where the last value is the
-                            // numeric note type. Notes with a missing time are skipped and do not
-                            // appear in the file at all.
-                            strTable += note.Name + ";" +
-                                note.TimeOn.Value.Hours.ToString() + ";" +
-                                note.TimeOn.Value.Minutes.ToString() + ";" +
-                                note.TimeOn.Value.Seconds.ToString() + ";" +
-
-                                note.TimeOff.Value.Hours.ToString() + ";" +
-                                note.TimeOff.Value.Minutes.ToString() + ";" +
-                                note.TimeOff.Value.Seconds.ToString() + ";" +
-
-                                GetNumRelay(note.relay).ToString() + ";" +
-                                ((int)note.TypeOfNote).ToString() + ";" + Environment.NewLine;
-                        }
-                    }
-                    else if (note.TypeOfNote == Note.TYPE_OF_NOTE.REPORT_NOTE)
-                    {
-                        if (note.TimeOn != null)
-                        {
-                            strTable += note.Name + ";" +
-                                note.TimeOn.Value.Hours.ToString() + ";" +
-                                note.TimeOn.Value.Minutes.ToString() + ";" +
-                                note.TimeOn.Value.Seconds.ToString() + ";" +
-
-                                ";;;;" +
-
-                                GetNumTrackFiles(ref note.reportTrack).ToString() + ";" +
-                                ((int)note.TypeOfNote).ToString() + ";" + Environment.NewLine;
-                        }
-                    }
-                }
+                string strTable = currProject.GetNotesCsv(table, note => GetNumTrackFiles(ref note.reportTrack));
 
                 try
                 {
@@ -2923,7 +2861,7 @@ namespace WeekSchedulerLoader
             timeOnCol.DataPropertyName = "TimeOn";
             // Both time columns are read-only in the grid and are edited only through the floating
             // picker.
-            timeOnCol.DefaultCellStyle.Format = "H:mm:ss";
+            timeOnCol.DefaultCellStyle.Format = @"h\:mm\:ss";
             timeOnCol.HeaderText = "Время вкл";
             timeOnCol.Width = 85;
             timeOnCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
@@ -2936,7 +2874,7 @@ namespace WeekSchedulerLoader
             DataGridViewTextBoxColumn timeOffCol = new DataGridViewTextBoxColumn();
             timeOffCol.Name = "timeOff";
             timeOffCol.DataPropertyName = "TimeOff";
-            timeOffCol.DefaultCellStyle.Format = "H:mm:ss";
+            timeOffCol.DefaultCellStyle.Format = @"h\:mm\:ss";
             timeOffCol.HeaderText = "Время выкл";
             timeOffCol.Width = 85;
             timeOffCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;

@@ -399,6 +399,104 @@ namespace WeekSchedulerLoader
             }
         }
 
+        /// <summary>
+        /// Text of tables\tableStr.csv, as the folder export and the COM-port export send it.
+        /// </summary>
+        public string GetTableStrCsv()
+        {
+            string relaysStr = "";
+            foreach (Table table in tables)
+            {
+                // tableStr.csv holds one line per table, in the form "number;name". Numbers are
+                // 1-based list positions, so the second table gives "2;Name" and its notes go into
+                // 2.csv.
+                relaysStr += (tables.IndexOf(table) + 1).ToString() + ";" + table.Name + Environment.NewLine;
+            }
+            return relaysStr;
+        }
+
+        /// <summary>
+        /// Text of tables\weektables.csv.
+        /// </summary>
+        public string GetWeekTablesCsv()
+        {
+            string relsStr = "";
+            for (int ind = 0; ind < weekTables.Length; ++ind)
+            {
+                UInt32 weekTablesInd = 0;
+                // One line per weekday, holding the 1-based number of the bound table, with 0 for
+                // a day without a table. The value is cast to byte, so table numbers above 255
+                // would wrap.
+                if (weekTables[ind] != null)
+                {
+                    weekTablesInd = (byte)(tables.IndexOf(weekTables[ind]) + 1);
+                }
+                relsStr += weekTablesInd.ToString() + Environment.NewLine;
+            }
+            return relsStr;
+        }
+
+        /// <summary>
+        /// Text of tables\N.csv for one table; getNumTrack gives the number of a report note's
+        /// sound track.
+        /// </summary>
+        public string GetNotesCsv(Table table, Func<Note, ushort> getNumTrack)
+        {
+            string strTable = "";
+
+            SortableBindingList<Note> notes = table.Notes;
+            foreach (Note note in notes)
+            {
+                if (note.TypeOfNote == Note.TYPE_OF_NOTE.RELAY_NOTE)
+                {
+                    if (note.TimeOn != null && note.TimeOff != null)
+                    {
+                        // A relay row has the form name;on h;m;s;off h;m;s;relay number;type,
+                        // for example "Bell;8;0;0;8;0;5;2;0;", where the last value is the
+                        // numeric note type. Notes with a missing time are skipped and do not
+                        // appear in the file at all.
+                        strTable += note.Name + ";" +
+                            note.TimeOn.Value.Hours.ToString() + ";" +
+                            note.TimeOn.Value.Minutes.ToString() + ";" +
+                            note.TimeOn.Value.Seconds.ToString() + ";" +
+
+                            note.TimeOff.Value.Hours.ToString() + ";" +
+                            note.TimeOff.Value.Minutes.ToString() + ";" +
+                            note.TimeOff.Value.Seconds.ToString() + ";" +
+
+                            GetNumRelay(note.relay).ToString() + ";" +
+                            ((int)note.TypeOfNote).ToString() + ";" + Environment.NewLine;
+                    }
+                }
+                else if (note.TypeOfNote == Note.TYPE_OF_NOTE.REPORT_NOTE)
+                {
+                    if (note.TimeOn != null)
+                    {
+                        strTable += note.Name + ";" +
+                            note.TimeOn.Value.Hours.ToString() + ";" +
+                            note.TimeOn.Value.Minutes.ToString() + ";" +
+                            note.TimeOn.Value.Seconds.ToString() + ";" +
+
+                            ";;;;" +
+
+                            getNumTrack(note).ToString() + ";" +
+                            ((int)note.TypeOfNote).ToString() + ";" + Environment.NewLine;
+                    }
+                }
+            }
+            return strTable;
+        }
+
+        private static byte GetNumRelay(Relay relay)
+        {
+            if (relay == null)
+            {
+                return 0;
+            }
+
+            return relay.Num;
+        }
+
         protected virtual Project CopyTo(Project target)
         {
             // The track list is shared by reference, not copied; adding or removing a track in the
