@@ -1242,11 +1242,13 @@ namespace WeekSchedulerLoader
             // update data in listBoxTables 
             CurrencyManager cm = (CurrencyManager)this.BindingContext[listBoxTables.DataSource];
             // Under Mono the refresh raises SelectedIndexChanged, whose handler comes back here;
-            // that inner call skips the refresh and only writes the description.
+            // that inner call skips the refresh and only writes the description. The refresh also
+            // drops the selection there, so it is set back.
             if (!listBoxTablesRefreshing)
             {
                 listBoxTablesRefreshing = true;
-                try { cm.Refresh(); }
+                int index = listBoxTables.SelectedIndex;
+                try { cm.Refresh(); listBoxTables.SelectedIndex = index; }
                 finally { listBoxTablesRefreshing = false; }
             }
 

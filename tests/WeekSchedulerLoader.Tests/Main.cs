@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace WeekSchedulerLoader.Tests
@@ -15,6 +16,44 @@ namespace WeekSchedulerLoader.Tests
                     Ui.Get<Button>(dialog, "buttonCreate").PerformClick();
                 }));
             return (Table)Ui.Call(form, "ListBoxTablesGetSelectedTable");
+        }
+
+        /// <summary>Selects whole rows of the grid, the first of them current.</summary>
+        public static void SelectRows(DataGridView grid, params int[] rows)
+        {
+            grid.ClearSelection();
+            grid.CurrentCell = grid.Rows[rows[0]].Cells["relayOrReportName"];
+            foreach (int row in rows) grid.Rows[row].Selected = true;
+        }
+
+        /// <summary>A relay note with its times and relay 1, so the project is not empty.</summary>
+        public static Note AddRelayNote(Table table, FormMain form)
+        {
+            Project project = Ui.Get<Project>(form, "currProject");
+            if (project.relays.Count == 0) project.relays.Add(new Relay { Num = 1, Name = "Звонок" });
+            Note note = new Note { Name = "Звонок", TimeOn = new TimeSpan(8, 0, 0), TimeOff = new TimeSpan(8, 0, 5), relay = project.relays[0] };
+            table.AddNote(note);
+            return note;
+        }
+
+        /// <summary>"Экспорт в папку" into dir, answering its folder dialog and its result.</summary>
+        public static void ExportToFolder(FormMain form, string dir)
+        {
+            Ui.Set(form, "selectedDir", dir);
+            Ui.Dialogs(() => Ui.Call(form, "buttonExportPrgToDir_Click", null, EventArgs.Empty), Ui.ConfirmFolder(), Ui.Press("OK"));
+        }
+
+        public static string RepoDir()
+        {
+            string dir = Path.GetDirectoryName(typeof(Main).Assembly.Location);
+            while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        public static void DoubleClickCell(FormMain form, DataGridView grid, int row, string column)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            Ui.Call(form, "dataGridViewNotes_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row));
         }
 
         public static void ClickHeader(DataGridView grid, string column)

@@ -30,11 +30,12 @@ namespace WeekSchedulerLoader.Tests
                 using (FormMain form = Ui.StartMain())
                 {
                     Main.AddTable(form, "Будни");
+                    Main.AddTable(form, "Выходные");
 
                     ListBox list = Ui.Get<ListBox>(form, "listBoxTables");
-                    Assert.Equal(0, list.SelectedIndex);
+                    Assert.Equal(1, list.SelectedIndex);
                     string description = Ui.Get<TextBox>(form, "textBoxTableDescription").Text;
-                    Assert.Contains("Название таблицы: Будни", description);
+                    Assert.Contains("Название таблицы: Выходные", description);
                     Assert.Contains("Количество записей реле: 0", description);
                 }
             });

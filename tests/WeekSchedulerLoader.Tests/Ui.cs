@@ -80,7 +80,8 @@ namespace WeekSchedulerLoader.Tests
             }
             catch (TargetInvocationException ex)
             {
-                throw ex.InnerException;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
             }
         }
 
@@ -109,21 +110,34 @@ namespace WeekSchedulerLoader.Tests
             throw new MissingFieldException(field);
         }
 
+        static int depth;
+
         /// <summary>
         /// Runs action; every modal form that opens meanwhile goes to the next handler in turn.
-        /// A form left over when the handlers are used up is closed and fails the test.
+        /// A form left over when the handlers are used up is closed and fails the test. A handler
+        /// that opens a further dialog answers it with a Dialogs call of its own: under Mono a
+        /// timer does not tick while its own handler runs.
         /// </summary>
         public static void Dialogs(Action action, params Action<Form>[] handlers)
         {
-            Messages = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            if (depth == 0) Messages = new List<string>();
+            HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> seen = new HashSet<Form>(before);
             int next = 0;
             string unexpected = null;
             Timer timer = new Timer();
             timer.Interval = 100;
+            DateTime deadline = DateTime.Now.AddSeconds(20);
             timer.Tick += (s, e) =>
             {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !seen.Contains(f));
+                if (DateTime.Now > deadline)
+                {
+                    // A dialog left open would hang the run: close what this call opened.
+                    unexpected = unexpected ?? "timeout " + string.Join("|", Messages);
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f)).Reverse().ToList()) open.Close();
+                    return;
+                }
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !seen.Contains(f));
                 if (form == null) return;
                 seen.Add(form);
                 if (form.GetType().Name == "MessageBoxForm") Messages.Add(Get<string>(form, "msgbox_text"));
@@ -138,13 +152,21 @@ namespace WeekSchedulerLoader.Tests
                 }
             };
             timer.Start();
+            depth++;
             try
             {
                 action();
+                // Dialogs of work that goes on in another thread come later.
+                while (next < handlers.Length && unexpected == null)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
                 Application.DoEvents();
             }
             finally
             {
+                depth--;
                 timer.Stop();
                 timer.Dispose();
             }
