@@ -230,8 +230,7 @@ public class DragDropAbleDataGridView : DataGridView
     {
         // Вставка из буфера не поддерживается для источников данных
         if (this.DataSource != null) return;
-        // Note that this checks dataGridBuffer, not dataGridRowBuffer, which CopySelected fills.
-        if (dataGridBuffer.Count == 0) return;
+        if (dataGridRowBuffer.Count == 0) return;
         int index = this.Rows.Count;
         // Pastes below the current row, or at the end when there is none.
         if (this.CurrentRow != null) index = this.CurrentRow.Index + 1;
@@ -251,7 +250,7 @@ public class DragDropAbleDataGridView : DataGridView
         {
             // Если без удаления, то оставляем строки
             foreach (DataGridViewRow row in dataGridRowBuffer)
-                Rows.Insert(index, row.Clone());
+                Rows.Insert(index, (DataGridViewRow)row.Clone());
         }
     }
 

@@ -31,6 +31,7 @@ partial class FormSelectDsk
         this.buttonCancel = new System.Windows.Forms.Button();
         this.textBoxPrevent = new System.Windows.Forms.TextBox();
         this.dataGridViewDskDrives = new DragDropAbleDataGridView();
+        this.checkBoxShowOnlyRemovableDrives = new System.Windows.Forms.CheckBox();
         ((System.ComponentModel.ISupportInitialize)(this.dataGridViewDskDrives)).BeginInit();
         this.SuspendLayout();
         // 
@@ -87,7 +88,7 @@ partial class FormSelectDsk
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
         this.dataGridViewDskDrives.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-        this.dataGridViewDskDrives.Location = new System.Drawing.Point(12, 76);
+        this.dataGridViewDskDrives.Location = new System.Drawing.Point(12, 99);
         this.dataGridViewDskDrives.MultiSelect = false;
         this.dataGridViewDskDrives.Name = "dataGridViewDskDrives";
         this.dataGridViewDskDrives.ReadOnly = true;
@@ -95,10 +96,23 @@ partial class FormSelectDsk
         this.dataGridViewDskDrives.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
         this.dataGridViewDskDrives.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
         this.dataGridViewDskDrives.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-        this.dataGridViewDskDrives.Size = new System.Drawing.Size(284, 116);
+        this.dataGridViewDskDrives.Size = new System.Drawing.Size(284, 93);
         this.dataGridViewDskDrives.TabIndex = 2;
         this.dataGridViewDskDrives.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridViewDskDrives_CellMouseDoubleClick);
         this.dataGridViewDskDrives.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGridViewDskDrives_KeyDown);
+        // 
+        // checkBoxShowOnlyRemovableDrives
+        // 
+        this.checkBoxShowOnlyRemovableDrives.AutoSize = true;
+        this.checkBoxShowOnlyRemovableDrives.Checked = true;
+        this.checkBoxShowOnlyRemovableDrives.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.checkBoxShowOnlyRemovableDrives.Location = new System.Drawing.Point(12, 76);
+        this.checkBoxShowOnlyRemovableDrives.Name = "checkBoxShowOnlyRemovableDrives";
+        this.checkBoxShowOnlyRemovableDrives.Size = new System.Drawing.Size(158, 17);
+        this.checkBoxShowOnlyRemovableDrives.TabIndex = 3;
+        this.checkBoxShowOnlyRemovableDrives.Text = "Только съемные носители";
+        this.checkBoxShowOnlyRemovableDrives.UseVisualStyleBackColor = true;
+        this.checkBoxShowOnlyRemovableDrives.CheckedChanged += new System.EventHandler(this.checkBoxShowOnlyRemovableDrives_CheckedChanged);
         // 
         // FormSelectDsk
         // 
@@ -111,6 +125,7 @@ partial class FormSelectDsk
         this.Controls.Add(this.buttonCancel);
         this.Controls.Add(this.buttonSelect);
         this.Controls.Add(this.dataGridViewDskDrives);
+        this.Controls.Add(this.checkBoxShowOnlyRemovableDrives);
         this.MaximizeBox = false;
         this.MinimizeBox = false;
         this.MinimumSize = new System.Drawing.Size(315, 260);
@@ -128,4 +143,5 @@ partial class FormSelectDsk
     private System.Windows.Forms.Button buttonCancel;
     private System.Windows.Forms.TextBox textBoxPrevent;
     private DragDropAbleDataGridView dataGridViewDskDrives;
+    private System.Windows.Forms.CheckBox checkBoxShowOnlyRemovableDrives;
 }
