@@ -43,6 +43,27 @@ namespace WeekSchedulerLoader.Tests
             Ui.Dialogs(() => Ui.Call(form, "buttonExportPrgToDir_Click", null, EventArgs.Empty), Ui.ConfirmFolder(), Ui.Press("OK"));
         }
 
+        /// <summary>
+        /// "Реакция кнопок" or "Реакция входов": a WAV chosen for one row (and its inverted flag),
+        /// then the dialog left by the button named in finish.
+        /// </summary>
+        public static void BindSound(FormMain form, string button, int row, string wav, bool inverted, string finish)
+        {
+            Ui.Dialogs(() => Ui.Call(form, button + "_Click", Ui.Get<Button>(form, button), EventArgs.Empty),
+                Ui.On<FormBindSndStrArr>(dialog =>
+                {
+                    DataGridView grid = Ui.Get<DataGridView>(dialog, "dataGridViewSnd");
+                    Ui.Dialogs(() => Ui.Call(dialog, "dataGridViewSnd_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["sndTrk"].Index, row)),
+                        Ui.ChooseFile(wav));
+                    if (inverted)
+                    {
+                        grid.Rows[row].Cells["isInverted"].Value = true;
+                        Ui.Call(dialog, "dataGridViewSnd_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["isInverted"].Index, row));
+                    }
+                    Ui.Get<Button>(dialog, finish).PerformClick();
+                }));
+        }
+
         public static string RepoDir()
         {
             string dir = Path.GetDirectoryName(typeof(Main).Assembly.Location);
