@@ -32,7 +32,7 @@ namespace WeekSchedulerLoader.Tests
 
         static void Export(FormMain form, Action<FormExportThroughCOM_Port> steps)
         {
-            Ui.Dialogs(() => Ui.Call(form, "buttonExportPrgToDir_Click", null, EventArgs.Empty), Ui.On(steps));
+            Main.Click(form, "buttonExportPrgToDir_Click", Ui.On(steps));
         }
 
         [Fact]

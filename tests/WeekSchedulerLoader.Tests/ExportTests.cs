@@ -24,7 +24,7 @@ namespace WeekSchedulerLoader.Tests
             {
                 using (FormMain form = Ui.StartMain())
                 {
-                    Ui.Dialogs(() => Ui.Call(form, "buttonExportPrgToDir_Click", null, EventArgs.Empty), Ui.Press("OK"));
+                    Main.Click(form, "buttonExportPrgToDir_Click", Ui.Press("OK"));
                     Assert.Equal("Проект пуст. Нет данных для экспорта", Ui.Messages.Single());
 
                     Table table = Main.AddTable(form, "Будни");

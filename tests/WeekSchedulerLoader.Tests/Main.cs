@@ -7,9 +7,15 @@ namespace WeekSchedulerLoader.Tests
     /// <summary>Steps on the main window that many tests share.</summary>
     static class Main
     {
+        /// <summary>Runs a button's click handler, answering the dialogs it opens.</summary>
+        public static void Click(FormMain form, string handler, params Action<Form>[] dialogs)
+        {
+            Ui.Dialogs(() => Ui.Call(form, handler, null, EventArgs.Empty), dialogs);
+        }
+
         public static Table AddTable(FormMain form, string name)
         {
-            Ui.Dialogs(() => Ui.Call(form, "buttonAddTable_Click", null, EventArgs.Empty),
+            Click(form, "buttonAddTable_Click",
                 Ui.On<FormAddTable>(dialog =>
                 {
                     Ui.Get<TextBox>(dialog, "textBoxTableName").Text = name;
@@ -40,7 +46,7 @@ namespace WeekSchedulerLoader.Tests
         public static void ExportToFolder(FormMain form, string dir)
         {
             Ui.Set(form, "selectedDir", dir);
-            Ui.Dialogs(() => Ui.Call(form, "buttonExportPrgToDir_Click", null, EventArgs.Empty), Ui.ConfirmFolder(), Ui.Press("OK"));
+            Click(form, "buttonExportPrgToDir_Click", Ui.ConfirmFolder(), Ui.Press("OK"));
         }
 
         /// <summary>

@@ -9,11 +9,6 @@ namespace WeekSchedulerLoader.Tests
 {
     public class NotesTests
     {
-        static void Click(FormMain form, string handler, params Action<Form>[] dialogs)
-        {
-            Ui.Dialogs(() => Ui.Call(form, handler, null, EventArgs.Empty), dialogs);
-        }
-
         static void Key(FormMain form, string handler, Control control, Keys keys)
         {
             Ui.Call(form, handler, control, new KeyEventArgs(keys));
@@ -29,14 +24,14 @@ namespace WeekSchedulerLoader.Tests
                     Table table = Main.AddTable(form, "Будни");
                     DataGridView grid = Ui.Get<DataGridView>(form, "dataGridViewNotes");
 
-                    Click(form, "buttonAddRelayNote_Click");
+                    Main.Click(form, "buttonAddRelayNote_Click");
                     grid.EditingControl.Text = "  Звонок на первый урок ";
                     grid.EndEdit();
                     Assert.Equal("Звонок на первый", table.Notes[0].Name);
-                    Click(form, "buttonAddReportNote_Click");
+                    Main.Click(form, "buttonAddReportNote_Click");
                     grid.EndEdit();
                     Main.SelectRows(grid, 0);
-                    Click(form, "buttonAddRelayNote_Click");
+                    Main.Click(form, "buttonAddRelayNote_Click");
                     grid.EndEdit();
                     Assert.Equal(new[] { "RELAY_NOTE", "RELAY_NOTE", "REPORT_NOTE" }, table.Notes.Select(n => n.TypeOfNote.ToString()));
 
@@ -67,10 +62,10 @@ namespace WeekSchedulerLoader.Tests
                     Assert.True(table.Notes[2].Locked);
 
                     Main.SelectRows(grid, 0, 2);
-                    Click(form, "buttonRemoveSelectedNotes_Click", Ui.Press("Cancel"));
+                    Main.Click(form, "buttonRemoveSelectedNotes_Click", Ui.Press("Cancel"));
                     Assert.Equal(3, table.Notes.Count);
                     Note kept = table.Notes[1];
-                    Click(form, "buttonRemoveSelectedNotes_Click", Ui.Press("OK"));
+                    Main.Click(form, "buttonRemoveSelectedNotes_Click", Ui.Press("OK"));
                     Assert.Equal("Действительно удалить выбранные записи?", Ui.Messages.Single());
                     Assert.Equal(new[] { kept }, table.Notes);
                 }
@@ -193,7 +188,7 @@ namespace WeekSchedulerLoader.Tests
                     DataGridView grid = Ui.Get<DataGridView>(form, "dataGridViewNotes");
 
                     Main.SelectRows(grid, 0, 1, 2, 3);
-                    Click(form, "buttonAlignReports_Click");
+                    Main.Click(form, "buttonAlignReports_Click");
 
                     Assert.Equal(new TimeSpan?[] { new TimeSpan(10, 0, 0), new TimeSpan(10, 0, 4), new TimeSpan(11, 0, 0), new TimeSpan(11, 0, 2) },
                         notes.Select(n => n.TimeOn));
@@ -221,7 +216,7 @@ namespace WeekSchedulerLoader.Tests
                     table.AddNote(new Note { Name = "урок", TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, TimeOn = new TimeSpan(12, 0, 0), reportTrack = wav });
                     table.AddNote(new Note { Name = "перемена", TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, TimeOn = new TimeSpan(12, 0, 2), reportTrack = wav });
 
-                    Click(form, "buttonCheckForErrorsCurrTable_Click", Ui.Press("OK"));
+                    Main.Click(form, "buttonCheckForErrorsCurrTable_Click", Ui.Press("OK"));
                     string errors = Ui.Messages.Single();
                     Assert.Contains("Не задано время включения для записи \"пусто\"", errors);
                     Assert.Contains("Не задано время выключения для записи \"пусто\"", errors);
@@ -230,7 +225,7 @@ namespace WeekSchedulerLoader.Tests
                     Assert.Contains("Конфликт временных интервалов оповещения для записей \"урок\" и \"перемена\"", errors);
 
                     Main.AddRelayNote(Main.AddTable(form, "Выходные"), form);
-                    Click(form, "buttonCheckForErrorsCurrTable_Click", Ui.Press("OK"));
+                    Main.Click(form, "buttonCheckForErrorsCurrTable_Click", Ui.Press("OK"));
                     Assert.Equal("Ошибок не обнаружено", Ui.Messages.Single());
                 }
             });

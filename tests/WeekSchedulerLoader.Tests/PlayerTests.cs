@@ -31,7 +31,7 @@ namespace WeekSchedulerLoader.Tests
                     DataGridView grid = Ui.Get<DataGridView>(form, "dataGridViewNotes");
 
                     Main.SelectRows(grid, 0);
-                    Ui.Dialogs(() => Ui.Call(form, "buttonPlayStop_Click", null, EventArgs.Empty), Ui.Press("OK"));
+                    Main.Click(form, "buttonPlayStop_Click", Ui.Press("OK"));
                     Assert.Equal("Данный тип записи не содержит оповещений", Ui.Messages.Single());
                     Assert.False(File.Exists(output));
 

@@ -9,11 +9,6 @@ namespace WeekSchedulerLoader.Tests
     /// <summary>New project, save and open, settings and closing of the main window.</summary>
     public class ProjectTests
     {
-        static void Click(FormMain form, string handler, params Action<Form>[] dialogs)
-        {
-            Ui.Dialogs(() => Ui.Call(form, handler, null, EventArgs.Empty), dialogs);
-        }
-
         [Fact]
         public void NewProjectAsksBeforeDroppingChanges()
         {
@@ -23,11 +18,11 @@ namespace WeekSchedulerLoader.Tests
                 {
                     Main.AddRelayNote(Main.AddTable(form, "Будни"), form);
 
-                    Click(form, "buttonNewPrg_Click", Ui.Press("Cancel"));
+                    Main.Click(form, "buttonNewPrg_Click", Ui.Press("Cancel"));
                     Assert.StartsWith("Проект был изменен", Ui.Messages.Single());
                     Assert.Single(Ui.Get<Project>(form, "currProject").Tables);
 
-                    Click(form, "buttonNewPrg_Click", Ui.Press("OK"));
+                    Main.Click(form, "buttonNewPrg_Click", Ui.Press("OK"));
                     Assert.Empty(Ui.Get<Project>(form, "currProject").Tables);
                     Assert.EndsWith("(Новый проект)", form.Text);
                 }
@@ -51,7 +46,7 @@ namespace WeekSchedulerLoader.Tests
                 {
                     Table table = Main.AddTable(form, "Будни");
                     Main.AddRelayNote(table, form);
-                    Click(form, "buttonSavePrgAs_Click", Ui.ChooseFile(file));
+                    Main.Click(form, "buttonSavePrgAs_Click", Ui.ChooseFile(file));
                     Assert.EndsWith("(school)", form.Text);
 
                     table.AddNote(new Note { Name = "Урок", TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, TimeOn = new TimeSpan(9, 0, 0) });
@@ -61,11 +56,11 @@ namespace WeekSchedulerLoader.Tests
                     project.weekTables[0] = table;
                     Main.BindSound(form, "buttonBtnActSndFiles", 3, outside, false, "buttonSaveAndExit");
                     Main.BindSound(form, "buttonInptActSndFiles", 1, inside, true, "buttonSaveAndExit");
-                    Click(form, "buttonSavePrg_Click");
+                    Main.Click(form, "buttonSavePrg_Click");
                     Project saved = (Project)project.Clone();
 
-                    Click(form, "buttonNewPrg_Click");
-                    Click(form, "buttonOpenPrg_Click", Ui.ChooseFile(file));
+                    Main.Click(form, "buttonNewPrg_Click");
+                    Main.Click(form, "buttonOpenPrg_Click", Ui.ChooseFile(file));
 
                     project = Ui.Get<Project>(form, "currProject");
                     Assert.Equal(@"$PROJ_DIR/snd/lesson.wav", project.Tables[0].Notes[1].reportTrack);
@@ -87,16 +82,16 @@ namespace WeekSchedulerLoader.Tests
                 using (FormMain form = Ui.StartMain())
                 {
                     Main.AddRelayNote(Main.AddTable(form, "Будни"), form);
-                    Click(form, "buttonSavePrgAs_Click", Ui.ChooseFile(file));
+                    Main.Click(form, "buttonSavePrgAs_Click", Ui.ChooseFile(file));
                     Main.AddTable(form, "Выходные").AddNote(new Note { Name = "Свет" });
 
-                    Click(form, "buttonSavePrg_Click", Ui.Press("No"));
+                    Main.Click(form, "buttonSavePrg_Click", Ui.Press("No"));
                     Assert.Contains("нажмите кнопку \"Yes\"", Ui.Messages.Single());
                     Assert.DoesNotContain("Выходные", File.ReadAllText(file));
-                    Click(form, "buttonSavePrg_Click", Ui.Press("Cancel"));
+                    Main.Click(form, "buttonSavePrg_Click", Ui.Press("Cancel"));
                     Assert.DoesNotContain("Выходные", File.ReadAllText(file));
 
-                    Click(form, "buttonSavePrg_Click", Ui.Press("Yes"));
+                    Main.Click(form, "buttonSavePrg_Click", Ui.Press("Yes"));
                     Assert.Contains("Выходные", File.ReadAllText(file));
                 }
             });
@@ -111,7 +106,7 @@ namespace WeekSchedulerLoader.Tests
             {
                 FormMain form = Ui.StartMain();
                 Main.AddRelayNote(Main.AddTable(form, "Будни"), form);
-                Click(form, "buttonSavePrgAs_Click", Ui.ChooseFile(file));
+                Main.Click(form, "buttonSavePrgAs_Click", Ui.ChooseFile(file));
                 Ui.Set(form, "selectedDir", dir);
                 Ui.Dialogs(() => form.Close());
                 Assert.True(form.IsDisposed);

@@ -40,9 +40,9 @@ namespace WeekSchedulerLoader.Tests
                     Assert.Same(project.relays[1], table.Notes[0].relay);
                     Assert.Equal("Реле №2 (Звонок)", grid.Rows[0].Cells["relayOrReportName"].Value);
 
-                    Ui.Dialogs(() => Ui.Call(form, "buttonSavePrgAs_Click", null, EventArgs.Empty), Ui.ChooseFile(file));
-                    Ui.Dialogs(() => Ui.Call(form, "buttonNewPrg_Click", null, EventArgs.Empty));
-                    Ui.Dialogs(() => Ui.Call(form, "buttonOpenPrg_Click", null, EventArgs.Empty), Ui.ChooseFile(file));
+                    Main.Click(form, "buttonSavePrgAs_Click", Ui.ChooseFile(file));
+                    Main.Click(form, "buttonNewPrg_Click");
+                    Main.Click(form, "buttonOpenPrg_Click", Ui.ChooseFile(file));
 
                     project = Ui.Get<Project>(form, "currProject");
                     Relay relay = project.Tables[0].Notes[0].relay;

@@ -17,11 +17,6 @@ namespace WeekSchedulerLoader.Tests
             });
         }
 
-        static void Click(FormMain form, string handler, params Action<Form>[] dialogs)
-        {
-            Ui.Dialogs(() => Ui.Call(form, handler, null, EventArgs.Empty), dialogs);
-        }
-
         [Fact]
         public void AddTableRefusesEmptyAndDuplicateNamesAndCutsLongOnes()
         {
@@ -30,14 +25,14 @@ namespace WeekSchedulerLoader.Tests
                 using (FormMain form = Ui.StartMain())
                 {
                     Project project = Ui.Get<Project>(form, "currProject");
-                    Click(form, "buttonAddTable_Click", NameTable("   ", Ui.Press("OK")));
+                    Main.Click(form, "buttonAddTable_Click", NameTable("   ", Ui.Press("OK")));
                     Assert.Equal("Пустое название для таблицы не допустимо", Ui.Messages.Single());
                     Assert.Empty(project.Tables);
 
-                    Click(form, "buttonAddTable_Click", NameTable("Расписание звонков на неделю"));
+                    Main.Click(form, "buttonAddTable_Click", NameTable("Расписание звонков на неделю"));
                     Assert.Equal("Расписание звонк", project.Tables[0].Name);
 
-                    Click(form, "buttonAddTable_Click", NameTable("Расписание звонков", Ui.Press("OK")));
+                    Main.Click(form, "buttonAddTable_Click", NameTable("Расписание звонков", Ui.Press("OK")));
                     Assert.Equal("Таблица с таким именем уже существует", Ui.Messages.Single());
                     Assert.Single(project.Tables);
                 }
@@ -56,28 +51,28 @@ namespace WeekSchedulerLoader.Tests
                     Table first = Main.AddTable(form, "Будни");
                     Table second = Main.AddTable(form, "Выходные");
 
-                    Click(form, "buttonMoveTableUp_Click");
+                    Main.Click(form, "buttonMoveTableUp_Click");
                     Assert.Equal(new[] { second, first }, project.Tables);
                     Assert.Equal(0, list.SelectedIndex);
-                    Click(form, "buttonMoveTableDown_Click");
+                    Main.Click(form, "buttonMoveTableDown_Click");
                     Assert.Equal(new[] { first, second }, project.Tables);
                     Assert.Equal(1, list.SelectedIndex);
 
-                    Click(form, "buttonEditTable_Click", NameTable("Суббота"));
+                    Main.Click(form, "buttonEditTable_Click", NameTable("Суббота"));
                     Assert.Equal("Суббота", second.Name);
 
-                    Click(form, "buttonAddRelayNote_Click");
-                    Click(form, "buttonAddRelayNote_Click");
-                    Click(form, "buttonAddReportNote_Click");
+                    Main.Click(form, "buttonAddRelayNote_Click");
+                    Main.Click(form, "buttonAddRelayNote_Click");
+                    Main.Click(form, "buttonAddReportNote_Click");
                     string description = Ui.Get<TextBox>(form, "textBoxTableDescription").Text;
                     Assert.Contains("Название таблицы: Суббота", description);
                     Assert.Contains("Количество записей (общее): 3", description);
                     Assert.Contains("Количество записей реле: 2", description);
                     Assert.Contains("Количество записей оповещения: 1", description);
 
-                    Click(form, "buttonRemoveTable_Click", Ui.Press("Cancel"));
+                    Main.Click(form, "buttonRemoveTable_Click", Ui.Press("Cancel"));
                     Assert.Equal(2, project.Tables.Count);
-                    Click(form, "buttonRemoveTable_Click", Ui.Press("OK"));
+                    Main.Click(form, "buttonRemoveTable_Click", Ui.Press("OK"));
                     Assert.Equal("Удалить выбранную таблицу?", Ui.Messages.Single());
                     Assert.Equal(new[] { first }, project.Tables);
                 }

@@ -10,7 +10,7 @@ namespace WeekSchedulerLoader.Tests
     {
         static void Bind(FormMain form, Action<FormBindTablesToWeekTables> steps)
         {
-            Ui.Dialogs(() => Ui.Call(form, "buttonBindTablesToWeekTables_Click", null, EventArgs.Empty), Ui.On(steps));
+            Main.Click(form, "buttonBindTablesToWeekTables_Click", Ui.On(steps));
         }
 
         [Fact]
@@ -46,7 +46,7 @@ namespace WeekSchedulerLoader.Tests
             {
                 using (FormMain form = Ui.StartMain())
                 {
-                    Ui.Dialogs(() => Ui.Call(form, "buttonBindTablesToWeekTables_Click", null, EventArgs.Empty), Ui.Press("OK"));
+                    Main.Click(form, "buttonBindTablesToWeekTables_Click", Ui.Press("OK"));
                     Assert.Equal("Еще не создано ни одной таблицы", Ui.Messages.Single());
 
                     Table table = Main.AddTable(form, "Будни");
