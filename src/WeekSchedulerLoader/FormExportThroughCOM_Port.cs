@@ -48,7 +48,6 @@ namespace WeekSchedulerLoader
                     serialPort.Encoding = Encoding.Default;
                     serialPort.Open();
                     serialPort.Write(GetScheduleText());
-                    serialPort.Close();
                 }
             }
             catch (Exception ex)
