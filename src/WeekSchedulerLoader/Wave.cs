@@ -266,7 +266,7 @@ namespace WeekSchedulerLoader
                     string filename = Path.GetFileNameWithoutExtension(filePath);
                     byte[] headBuffer = binaryReader.ReadBytes(44);
 
-                    Encoding srcEncodieng = Encoding.Default;
+                    Encoding srcEncodieng = Encoding.ASCII;
                     string str = srcEncodieng.GetString(headBuffer);
                     // Keeps the four-byte IDs "RIFF", "WAVE", "fmt" and the chunk ID at 36 by
                     // cutting out the size and format fields between them.

@@ -166,10 +166,10 @@ namespace WeekSchedulerLoader.Tests
         public void AlignedReportsFollowEachOtherAndLockedKeepsItsTime()
         {
             string dir = Ui.TempDir();
-            Func<string, int, string> wav = (name, samples) =>
+            Func<string, int, int, string> wav = (name, rate, samples) =>
             {
                 string path = Path.Combine(dir, name + ".wav");
-                Ui.WriteWav(path, 8000, new short[samples]);
+                Ui.WriteWav(path, rate, new short[samples]);
                 return path;
             };
             Ui.Run(() =>
@@ -177,12 +177,13 @@ namespace WeekSchedulerLoader.Tests
                 using (FormMain form = Ui.StartMain())
                 {
                     Table table = Main.AddTable(form, "Будни");
+                    // 2.5 s at 22050 Hz: the RIFF size 110286 is the bytes CE AE 01 00, a valid UTF-8 pair.
                     Note[] notes =
                     {
-                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, TimeOn = new TimeSpan(10, 0, 0), reportTrack = wav("a", 20000) },
-                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, reportTrack = wav("b", 9600) },
-                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, TimeOn = new TimeSpan(11, 0, 0), Locked = true, reportTrack = wav("c", 8000) },
-                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, reportTrack = wav("d", 800) },
+                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, TimeOn = new TimeSpan(10, 0, 0), reportTrack = wav("a", 22050, 55125) },
+                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, reportTrack = wav("b", 8000, 9600) },
+                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, TimeOn = new TimeSpan(11, 0, 0), Locked = true, reportTrack = wav("c", 8000, 8000) },
+                        new Note { TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, reportTrack = wav("d", 8000, 800) },
                     };
                     foreach (Note note in notes) table.AddNote(note);
                     DataGridView grid = Ui.Get<DataGridView>(form, "dataGridViewNotes");
