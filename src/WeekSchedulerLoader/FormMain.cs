@@ -2796,6 +2796,18 @@ namespace WeekSchedulerLoader
         }
 
         /// <summary>
+        /// Moving rows rebinds the grid, so the unbound cells are filled in again for the rows'
+        /// new notes; the moved rows stay selected.
+        /// </summary>
+        private void dataGridViewNotes_DragDrop(object sender, DragEventArgs e)
+        {
+            foreach (DataGridViewRow dgvRow in dataGridViewNotes.Rows)
+            {
+                StoreDataToDataGridViewRow(dgvRow);
+            }
+        }
+
+        /// <summary>
         /// The grid is rebound only when the selected table changes, which avoids refilling it on
         /// every selection event.
         /// </summary>
@@ -3012,6 +3024,7 @@ namespace WeekSchedulerLoader
 
             Table table = ListBoxTablesGetSelectedTable();
             table.AddNote(note , index);
+            ReFillDataGridView();
             ListBoxTablesShowSelectedTableDescr();
 
             dataGridViewNotes.CurrentCell = dataGridViewNotes.Rows[index].Cells["name"];
@@ -3122,6 +3135,7 @@ namespace WeekSchedulerLoader
                 }
             }
 
+            ReFillDataGridView();
             if (currNote != null)
             {
                 dgv.CurrentCell = dgv.Rows[_dataSource.IndexOf(currNote)].Cells["relayOrReportName"];
@@ -3906,6 +3920,7 @@ namespace WeekSchedulerLoader
             this.dataGridViewNotes.TabIndex = 25;
             this.dataGridViewNotes.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.dataGridViewNotes_CellBeginEdit);
             this.dataGridViewNotes.Sorted += new System.EventHandler(this.dataGridViewNotes_Sorted);
+            this.dataGridViewNotes.DragDrop += new System.Windows.Forms.DragEventHandler(this.dataGridViewNotes_DragDrop);
             this.dataGridViewNotes.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewNotes_CellDoubleClick);
             this.dataGridViewNotes.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(this.dataGridViewNotes_RowsAdded);
             this.dataGridViewNotes.MouseUp += new System.Windows.Forms.MouseEventHandler(this.dataGridViewNotes_MouseUp);

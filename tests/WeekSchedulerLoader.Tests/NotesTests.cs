@@ -14,6 +14,12 @@ namespace WeekSchedulerLoader.Tests
             Ui.Call(form, handler, control, new KeyEventArgs(keys));
         }
 
+        /// <summary>The unbound "Реакция" and "Тип реакции" cells of each row, top to bottom.</summary>
+        static void AssertReactions(DataGridView grid, params string[] expected)
+        {
+            Assert.Equal(expected, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["relayOrReportName"].Value + " | " + r.Cells["typeOfNote"].Value));
+        }
+
         [Fact]
         public void NotesAreAddedAfterSelectionNamedTimedRetypedLockedAndRemoved()
         {
@@ -28,12 +34,14 @@ namespace WeekSchedulerLoader.Tests
                     grid.EditingControl.Text = "  Звонок на первый урок ";
                     grid.EndEdit();
                     Assert.Equal("Звонок на первый", table.Notes[0].Name);
+                    AssertReactions(grid, "Не назначено | Реле");
                     Main.Click(form, "buttonAddReportNote_Click");
                     grid.EndEdit();
                     Main.SelectRows(grid, 0);
                     Main.Click(form, "buttonAddRelayNote_Click");
                     grid.EndEdit();
                     Assert.Equal(new[] { "RELAY_NOTE", "RELAY_NOTE", "REPORT_NOTE" }, table.Notes.Select(n => n.TypeOfNote.ToString()));
+                    AssertReactions(grid, "Не назначено | Реле", "Не назначено | Реле", " | Оповещение");
 
                     DateTimePicker picker = Ui.Get<DateTimePicker>(form, "dateTimePicker");
                     grid.ClearSelection();
@@ -81,32 +89,35 @@ namespace WeekSchedulerLoader.Tests
                 {
                     Table weekdays = Main.AddTable(form, "Будни");
                     Note first = Main.AddRelayNote(weekdays, form);
-                    Note second = Main.AddRelayNote(weekdays, form);
-                    second.Name = "Второй";
+                    Note second = new Note { Name = "Второй", TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE, reportTrack = "урок.wav" };
+                    weekdays.AddNote(second);
                     DataGridView grid = Ui.Get<DataGridView>(form, "dataGridViewNotes");
 
                     Main.SelectRows(grid, 0);
                     Key(form, "dataGridViewNotes_KeyDown", grid, Keys.Control | Keys.C);
-                    Main.SelectRows(grid, 1);
+                    Main.SelectRows(grid, 0);
                     Key(form, "dataGridViewNotes_KeyDown", grid, Keys.Control | Keys.V);
                     Assert.Equal(3, weekdays.Notes.Count);
-                    Assert.NotSame(first, weekdays.Notes[2]);
-                    Assert.Equal(first, weekdays.Notes[2]);
+                    Assert.NotSame(first, weekdays.Notes[1]);
+                    Assert.Equal(first, weekdays.Notes[1]);
+                    AssertReactions(grid, "Реле №1 (Звонок) | Реле", "Реле №1 (Звонок) | Реле", "урок | Оповещение");
 
                     ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(form, "contextMenuStripDataGridViewNotes");
                     Action<string> menuClick = item => Ui.Call(form, "contextMenuStripDataGridViewStops_ItemClicked", menu,
                         new ToolStripItemClickedEventArgs(menu.Items[item]));
-                    Main.SelectRows(grid, 1);
+                    Main.SelectRows(grid, 2);
                     menuClick("toolStripMenuNoteCut");
                     Table weekend = Main.AddTable(form, "Выходные");
                     menuClick("toolStripMenuNotePaste");
                     Assert.Equal(new[] { second }, weekend.Notes);
                     Assert.DoesNotContain(second, weekdays.Notes);
+                    AssertReactions(grid, "урок | Оповещение");
 
                     menuClick("toolStripMenuNotePaste");
                     Assert.Equal(2, weekend.Notes.Count);
                     Assert.NotSame(second, weekend.Notes[1]);
                     Assert.Equal(2, weekdays.Notes.Count);
+                    AssertReactions(grid, "урок | Оповещение", "урок | Оповещение");
                 }
             });
         }
@@ -120,6 +131,8 @@ namespace WeekSchedulerLoader.Tests
                 {
                     Table table = Main.AddTable(form, "Будни");
                     Note[] notes = Enumerable.Range(0, 3).Select(i => Main.AddRelayNote(table, form)).ToArray();
+                    notes[1].TypeOfNote = Note.TYPE_OF_NOTE.REPORT_NOTE;
+                    notes[1].reportTrack = "урок.wav";
                     DataGridView grid = Ui.Get<DataGridView>(form, "dataGridViewNotes");
                     Main.SelectRows(grid, 0);
 
@@ -128,6 +141,8 @@ namespace WeekSchedulerLoader.Tests
                     Ui.Call(grid, "OnDragDrop", new DragEventArgs(new DataObject(grid.SelectedRows), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move));
 
                     Assert.Equal(new[] { notes[1], notes[0], notes[2] }, table.Notes);
+                    AssertReactions(grid, "урок | Оповещение", "Реле №1 (Звонок) | Реле", "Реле №1 (Звонок) | Реле");
+                    Assert.Equal(new[] { 1 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
                 }
             });
         }
