@@ -200,8 +200,8 @@ public class DragDropAbleDataGridView : DataGridView
     public void ShopCopyEffect()
     {
         // The grid colour is saved here and restored by the timer 200 ms later. A second call
-        // before the tick saves black as the colour to restore.
-        dataGridViewColor = this.GridColor;
+        // before the tick keeps the colour saved by the first.
+        if (dataGridViewEffectDelay == null || !dataGridViewEffectDelay.Enabled) dataGridViewColor = this.GridColor;
         this.GridColor = Color.Black;
         this.BorderStyle = BorderStyle.None;
         if (dataGridViewEffectDelay == null)
@@ -239,8 +239,12 @@ public class DragDropAbleDataGridView : DataGridView
         {
             // A cut pastes only once; later pastes fall into the copy branch and insert clones.
             copyWithRemoving = false;
-            foreach (DataGridViewRow row in this.SelectedRows)
+            // The cut rows leave the grid; one above the target moves the target up by one.
+            foreach (DataGridViewRow row in dataGridRowBuffer)
+            {
+                if (row.Index < index) index--;
                 Rows.Remove(row);
+            }
 
             // Each row goes in at the same index, so the buffer order comes out reversed.
             foreach (DataGridViewRow row in dataGridRowBuffer)
@@ -397,15 +401,27 @@ public class DragDropAbleDataGridView : DataGridView
                 // Рисуем линию в начале
                 Pen pen = new Pen(Color.Red, 3);
                 e.Graphics.DrawLine(pen, e.CellBounds.Left, e.CellBounds.Top - 1, e.CellBounds.Right, e.CellBounds.Top - 1);
+                pen.Dispose();
             }
             else if (dragDropCurrentIndex >= RowCount)
             {
                 // Рисуем линию в конце
                 Pen pen = new Pen(Color.Red, 3);
                 e.Graphics.DrawLine(pen, e.CellBounds.Left, e.CellBounds.Bottom - 1, e.CellBounds.Right, e.CellBounds.Bottom - 1);
+                pen.Dispose();
             }
         }
         base.OnCellPainting(e);
+    }
+
+    /// <summary>При выходе перетаскиваемой строки из таблицы или отмене перетаскивания</summary>
+    /// <param name="e">Параметры события</param>
+    protected override void OnDragLeave(EventArgs e)
+    {
+        // The drop line is taken away, since no drop follows here.
+        dragDropCurrentIndex = -1;
+        this.Invalidate();
+        base.OnDragLeave(e);
     }
 
     /// <summary>При бросании на таблицу строки</summary>
@@ -440,6 +456,9 @@ public class DragDropAbleDataGridView : DataGridView
                 {
                     DataGridViewRow forDrug = row;
 
+                    // Removing a row above the target shifts the target up by one, as in the
+                    // bound branch below.
+                    if (dragToIndex > row.Index) dragToIndex--;
                     // The row object is removed and reinserted, not cloned, so its cell values and
                     // styles go with it.
                     Rows.Remove(row);

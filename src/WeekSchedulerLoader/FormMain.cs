@@ -150,12 +150,11 @@ namespace WeekSchedulerLoader
         static extern IntPtr LoadLibrary(string lpFileName);
 
         /// <summary>
-        /// firstLaunch is set even when the user cancels. In that case the caption keeps the old
-        /// name until the next ShowPrjNameOnCaption call, but Save then goes through Save As.
+        /// firstLaunch is set only when the new project is created, so a cancelled discard leaves
+        /// Save writing to the open project's file.
         /// </summary>
         private bool CreateNewProject()
         {
-            firstLaunch = true;
             bool res = false;
 
             if (currProject == null)
@@ -169,6 +168,7 @@ namespace WeekSchedulerLoader
 
             if (res == true)
             {
+                firstLaunch = true;
                 // The list box and grid are rebound, because they still hold the tables list of
                 // the previous project object.
                 currProject = new Project();
@@ -1417,17 +1417,15 @@ namespace WeekSchedulerLoader
                 {
                     using (FileStream fs = File.Open(filePath, FileMode.Open, FileAccess.Read))
                     {
-                        projectFilePath = filePath;
-
-                        // Clearing happens before deserialising, so a file that fails to parse
-                        // leaves an empty project. The empty catch below swallows that failure
-                        // silently.
-                        currProject.GetTables().Clear();
-
                         try
                         {
                             XmlSerializer ser = new XmlSerializer(typeof(Project));
                             Project prj = (Project)ser.Deserialize(fs);
+
+                            // Clearing happens after deserialising, so a file that fails to parse
+                            // leaves the open project and its file as they were; the catch below
+                            // reports the failure.
+                            currProject.GetTables().Clear();
 
                             // The saved file keeps index fields, written by the Gen...Indexes
                             // calls in SaveProjectToDst. The Regen calls rebuild the object
@@ -1469,13 +1467,12 @@ namespace WeekSchedulerLoader
                             currProject.weekTables = prj.weekTables;
                             currProject.weekTablesIndexes = prj.weekTablesIndexes;
 
+                            projectFilePath = filePath;
                             firstLaunch = false;
                             ShowPrjNameOnCaption();
+                            CreateSavePoint();
                         }
-                        catch { }
-                        // The save point is taken even after a failed load, so the emptied project
-                        // does not count as a change.
-                        CreateSavePoint();
+                        catch (Exception ex) { ShowExeption(ex); }
                     }
                 }
             }
@@ -1635,6 +1632,10 @@ namespace WeekSchedulerLoader
             progressForm = new FormShowExportProgress();
             progressForm.Icon = this.Icon;
             progressForm.textBoxShowProgress.Text = "";
+            // The export thread reads the project, so the main window takes no input until the
+            // progress window closes.
+            Enabled = false;
+            progressForm.FormClosed += delegate { Enabled = true; };
             progressForm.Show();
         }
 
@@ -2679,16 +2680,16 @@ namespace WeekSchedulerLoader
             }
 
             // Names longer than Note.MAX_NOTE_NAME_SIZE are cut, then trimmed again, so the cut
-            // does not leave trailing spaces.
+            // does not leave trailing spaces. Every name is stored trimmed.
             if (e.ColumnIndex == dgv.Columns["name"].Index)
             {
                 if (((string)newValue).Length > Note.MAX_NOTE_NAME_SIZE)
                 {
                     newValue = ((string)newValue).Remove(Note.MAX_NOTE_NAME_SIZE);
                     newValue = ((string)newValue).Trim();
-
-                    note.Name = (string)newValue;
                 }
+
+                note.Name = (string)newValue;
             }
             else if (e.ColumnIndex == dgv.Columns["timeOff"].Index)
             {
@@ -3113,12 +3114,20 @@ namespace WeekSchedulerLoader
                 copyWithRemoving = false;
                 foreach (Note note in dataGridBuffer)
                 {
+                    // The cut note leaves its own place first, found by reference, so neither the
+                    // pasted note nor an equal one is taken for it; a place above the target moves
+                    // the target up.
+                    int srcIdx = src.ToList().FindIndex(n => object.ReferenceEquals(n, note));
+                    if (srcIdx >= 0)
+                    {
+                        src.RemoveAt(srcIdx);
+                        if (src == _dataSource && srcIdx < idx) idx--;
+                    }
                     _dataSource.Insert(idx, note);
                     if (currNote == null)
                     {
                         currNote = note;
                     }
-                    src.Remove(note);
                 }
             }
             else

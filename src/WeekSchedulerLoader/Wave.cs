@@ -61,6 +61,8 @@ namespace WeekSchedulerLoader
                 // Only the low byte is written; the other three are already zero because the
                 // source said 18.
                 wbuffer[16] = (byte)16;      //#16-#19 : Chunk Size
+                // The RIFF size at 4 shrinks by the two fmt bytes dropped.
+                BitConverter.GetBytes(BitConverter.ToUInt32(rbuffer, 4) - 2).CopyTo(wbuffer, 4);
                 byte k = 0;
                 for (k = 0; k < 4; k++)
                 {

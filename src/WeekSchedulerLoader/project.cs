@@ -158,9 +158,9 @@ namespace WeekSchedulerLoader
         {
             if (obj == null) { return false; }
             if (object.ReferenceEquals(this, obj)) { return true; }
-            // A non-Project argument throws InvalidCastException here rather than returning false.
-            Project use_obj = (Project)obj;
-            if (this.GetType() != use_obj.GetType()) { return false; }
+            // A non-Project argument gives null here, and so false.
+            Project use_obj = obj as Project;
+            if (use_obj == null || this.GetType() != use_obj.GetType()) { return false; }
 
             return Equals(use_obj);
         }
@@ -499,9 +499,9 @@ namespace WeekSchedulerLoader
 
         protected virtual Project CopyTo(Project target)
         {
-            // The track list is shared by reference, not copied; adding or removing a track in the
-            // clone changes this project's list too, and the saved indexes of both.
-            target.sndTrkFiles = this.sndTrkFiles;
+            // The track list is copied, so adding or removing a track in the clone leaves this
+            // project's list and its saved indexes alone.
+            target.sndTrkFiles = new List<string>(this.sndTrkFiles);
 
             foreach (Table table in tables)
             {
@@ -513,12 +513,12 @@ namespace WeekSchedulerLoader
                 target.relays.Add((Relay)relay.Clone());
             }
 
-            // Copies only the array: each button and input stays the same Input object in both
-            // projects, so a change through one project shows in the other.
-            target.speedPlayButtons = (Input[])this.speedPlayButtons.Clone();
+            // Each button and input is cloned too, so a change through one project does not show
+            // in the other.
+            target.speedPlayButtons = this.speedPlayButtons.Select(button => (Input)button.Clone()).ToArray();
             target.spbtnSndTrkIndexes = (int[])this.spbtnSndTrkIndexes.Clone();
 
-            target.inputs = (Input[])this.inputs.Clone();
+            target.inputs = this.inputs.Select(input => (Input)input.Clone()).ToArray();
             target.inptSndTrkIndexes = (int[])this.inptSndTrkIndexes.Clone();
 
             // The clone's week tables point at this project's Table objects, not at the copies

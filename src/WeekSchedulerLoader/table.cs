@@ -58,9 +58,9 @@ namespace WeekSchedulerLoader
         {
             if (obj == null) { return false; }
             if (object.ReferenceEquals(this, obj)) { return true; }
-            // A non-Table argument throws InvalidCastException here rather than returning false.
-            Table use_obj = (Table)obj;
-            if (this.GetType() != use_obj.GetType()) { return false; }
+            // A non-Table argument gives null here, and so false.
+            Table use_obj = obj as Table;
+            if (use_obj == null || this.GetType() != use_obj.GetType()) { return false; }
 
             return Equals(use_obj);
         }

@@ -56,12 +56,14 @@ namespace WeekSchedulerLoader.Tests
                 {
                     Main.AddRelayNote(Main.AddTable(form, "Будни"), form);
                     Ui.Call(form, "RunProgressForm");
+                    Assert.False(form.Enabled);
                     FormShowExportProgress progress = Ui.Get<FormShowExportProgress>(form, "progressForm");
                     Ui.Get<Button>(progress, "buttonStop").PerformClick();
 
                     Ui.Dialogs(() => Ui.Call(form, "ExportToDir", dir + "/", false), Ui.Press("OK"));
                     Assert.Equal("Экспорт проекта прерван", Ui.Messages.Single());
                     Assert.True(progress.IsDisposed || !progress.Visible);
+                    Assert.True(form.Enabled);
                 }
             });
             Assert.False(File.Exists(Path.Combine(dir, "tables", "tableStr.csv")));

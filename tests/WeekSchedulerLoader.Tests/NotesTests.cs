@@ -102,10 +102,19 @@ namespace WeekSchedulerLoader.Tests
                     Assert.Equal(first, weekdays.Notes[1]);
                     AssertReactions(grid, "Реле №1 (Звонок) | Реле", "Реле №1 (Звонок) | Реле", "урок | Оповещение");
 
+                    // Cut and pasted above its own place in the same table.
+                    Main.SelectRows(grid, 2);
+                    Key(form, "dataGridViewNotes_KeyDown", grid, Keys.Control | Keys.X);
+                    Main.SelectRows(grid, 0);
+                    Key(form, "dataGridViewNotes_KeyDown", grid, Keys.Control | Keys.V);
+                    Assert.Equal(3, weekdays.Notes.Count);
+                    Assert.Same(second, weekdays.Notes[1]);
+                    AssertReactions(grid, "Реле №1 (Звонок) | Реле", "урок | Оповещение", "Реле №1 (Звонок) | Реле");
+
                     ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(form, "contextMenuStripDataGridViewNotes");
                     Action<string> menuClick = item => Ui.Call(form, "contextMenuStripDataGridViewStops_ItemClicked", menu,
                         new ToolStripItemClickedEventArgs(menu.Items[item]));
-                    Main.SelectRows(grid, 2);
+                    Main.SelectRows(grid, 1);
                     menuClick("toolStripMenuNoteCut");
                     Table weekend = Main.AddTable(form, "Выходные");
                     menuClick("toolStripMenuNotePaste");

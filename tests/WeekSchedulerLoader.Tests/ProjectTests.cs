@@ -58,6 +58,11 @@ namespace WeekSchedulerLoader.Tests
                     Main.BindSound(form, "buttonInptActSndFiles", 1, inside, true, "buttonSaveAndExit");
                     Main.Click(form, "buttonSavePrg_Click");
                     Project saved = (Project)project.Clone();
+                    Project other = (Project)project.Clone();
+                    other.inputs[1].isInverted = false;
+                    other.sndTrkFiles.Clear();
+                    Assert.True(project.inputs[1].isInverted);
+                    Assert.NotEmpty(project.sndTrkFiles);
 
                     Main.Click(form, "buttonNewPrg_Click");
                     Main.Click(form, "buttonOpenPrg_Click", Ui.ChooseFile(file));
@@ -69,6 +74,15 @@ namespace WeekSchedulerLoader.Tests
                     Assert.Equal(outside, project.speedPlayButtons[3].sndTrkFile);
                     Assert.True(project.inputs[1].isInverted);
                     Assert.Equal(@"$PROJ_DIR/snd/lesson.wav", project.inputs[1].sndTrkFile);
+                    Assert.False(project.Equals(project.Tables[0]));
+                    Assert.False(project.Tables[0].Equals(project));
+
+                    string damaged = Path.Combine(dir, "damaged.shdprj");
+                    File.WriteAllText(damaged, "not a project");
+                    Main.Click(form, "buttonOpenPrg_Click", Ui.ChooseFile(damaged), Ui.Press("OK"));
+                    Assert.StartsWith("Exception: ", Ui.Messages.Single());
+                    Assert.Equal(saved, project);
+                    Assert.Equal(file, Ui.Get<string>(form, "projectFilePath"));
                 }
             });
         }

@@ -33,7 +33,7 @@ namespace WeekSchedulerLoader.Tests
         }
 
         [Fact]
-        public void CopiedRowIsPastedBelowAndCutRowIsMoved()
+        public void CopiedRowIsPastedBelowCutRowIsMovedAndDraggedRowGoesToEnd()
         {
             Ui.Run(() =>
             {
@@ -53,8 +53,15 @@ namespace WeekSchedulerLoader.Tests
 
                     Select(grid, 2);
                     grid.CopySelected(true);
+                    Select(grid, 3);
                     grid.PasteSelected();
                     Assert.Equal(new[] { "A", "A", "C", "B" }, names());
+
+                    // Dropped in the empty space below the last row.
+                    Select(grid, 0);
+                    System.Drawing.Point below = grid.PointToScreen(new System.Drawing.Point(20, grid.Height - 5));
+                    Ui.Call(grid, "OnDragDrop", new DragEventArgs(new DataObject(grid.SelectedRows), 0, below.X, below.Y, DragDropEffects.Move, DragDropEffects.Move));
+                    Assert.Equal(new[] { "A", "C", "B", "A" }, names());
                 }
             });
         }
