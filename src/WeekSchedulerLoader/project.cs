@@ -158,9 +158,9 @@ namespace WeekSchedulerLoader
         {
             if (obj == null) { return false; }
             if (object.ReferenceEquals(this, obj)) { return true; }
-            // A non-Project argument gives null here, and so false.
-            Project use_obj = obj as Project;
-            if (use_obj == null || this.GetType() != use_obj.GetType()) { return false; }
+            // The type is compared before the cast, so a non-Project argument gives false.
+            if (this.GetType() != obj.GetType()) { return false; }
+            Project use_obj = (Project)obj;
 
             return Equals(use_obj);
         }

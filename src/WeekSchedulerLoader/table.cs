@@ -58,9 +58,9 @@ namespace WeekSchedulerLoader
         {
             if (obj == null) { return false; }
             if (object.ReferenceEquals(this, obj)) { return true; }
-            // A non-Table argument gives null here, and so false.
-            Table use_obj = obj as Table;
-            if (use_obj == null || this.GetType() != use_obj.GetType()) { return false; }
+            // The type is compared before the cast, so a non-Table argument gives false.
+            if (this.GetType() != obj.GetType()) { return false; }
+            Table use_obj = (Table)obj;
 
             return Equals(use_obj);
         }
