@@ -26,7 +26,7 @@ public class DragDropAbleDataGridView : DataGridView
     /// Dead zone around the press point. A drag starts only once the pointer leaves it, and Empty
     /// means no drag may start.
     /// </summary>
-    private Rectangle DragDropRectangle;
+    private Rectangle dragDropRectangle;
     private int dragDropSourceIndex;
     /// <summary>
     /// Row above which the drop line is drawn; -1 means no line, and a value of RowCount or more
@@ -40,7 +40,6 @@ public class DragDropAbleDataGridView : DataGridView
     /// cutting, or clones of them when copying.
     /// </summary>
     private List<DataGridViewRow> dataGridRowBuffer = new List<DataGridViewRow>();
-    private BindingList<Object> dataGridBuffer = new BindingList<Object>();
 
     /// <summary>Конструктор</summary>
     public DragDropAbleDataGridView()
@@ -193,11 +192,11 @@ public class DragDropAbleDataGridView : DataGridView
 
         this.copyWithRemoving = copyWithRemoving;
 
-        ShopCopyEffect();
+        ShowCopyEffect();
     }
 
     /// <summary>Эффект вставки</summary>
-    public void ShopCopyEffect()
+    public void ShowCopyEffect()
     {
         // The grid colour is saved here and restored by the timer 200 ms later. A second call
         // before the tick keeps the colour saved by the first.
@@ -289,7 +288,7 @@ public class DragDropAbleDataGridView : DataGridView
                 Size dragSize = SystemInformation.DragSize;
                 // The dead zone is centred on the press, e.g. with a 4x4 DragSize, a press at
                 // (100,50) gives the rectangle (98,48)-(102,52).
-                DragDropRectangle = new Rectangle(
+                dragDropRectangle = new Rectangle(
                   new Point(e.X - (dragSize.Width / 2),
                       e.Y - (dragSize.Height / 2)),
                   dragSize);
@@ -298,10 +297,10 @@ public class DragDropAbleDataGridView : DataGridView
                 currentRow = CurrentRow;
             }
             else
-                DragDropRectangle = Rectangle.Empty;
+                dragDropRectangle = Rectangle.Empty;
         }
         else
-            DragDropRectangle = Rectangle.Empty;
+            dragDropRectangle = Rectangle.Empty;
 
         base.OnMouseDown(e);
     }
@@ -312,8 +311,8 @@ public class DragDropAbleDataGridView : DataGridView
     {
         if (this.AllowDrop 
             && (e.Button & MouseButtons.Left) == MouseButtons.Left
-            && DragDropRectangle != Rectangle.Empty
-            && !DragDropRectangle.Contains(e.X, e.Y)
+            && dragDropRectangle != Rectangle.Empty
+            && !dragDropRectangle.Contains(e.X, e.Y)
            )
         {
             // An open editor is committed first, so the edited value moves with its row.
@@ -374,9 +373,7 @@ public class DragDropAbleDataGridView : DataGridView
         else
         {
             Point clientPoint = this.PointToClient(new Point(e.X, e.Y));
-            int currentIndex = this.HitTest(
-                this.PointToClient(new Point(e.X, e.Y)).X,
-                    this.PointToClient(new Point(e.X, e.Y)).Y).RowIndex;
+            int currentIndex = this.HitTest(clientPoint.X, clientPoint.Y).RowIndex;
             if (dragDropCurrentIndex != currentIndex)
             {
                 dragDropCurrentIndex = currentIndex;
@@ -394,9 +391,7 @@ public class DragDropAbleDataGridView : DataGridView
         // Нужно ли нарисовать линию?
         if (dragDropCurrentIndex > -1)
         {
-            // Single & is used, so both sides are evaluated; it still acts as a logical AND on
-            // bools.
-            if ((e.RowIndex == this.dragDropCurrentIndex) & (dragDropCurrentIndex < RowCount))
+            if ((e.RowIndex == this.dragDropCurrentIndex) && (dragDropCurrentIndex < RowCount))
             {
                 // Рисуем линию в начале
                 Pen pen = new Pen(Color.Red, 3);
@@ -454,20 +449,18 @@ public class DragDropAbleDataGridView : DataGridView
                 // Вставить/найти строку
                 foreach (DataGridViewRow row in SelectedRows)
                 {
-                    DataGridViewRow forDrug = row;
-
                     // Removing a row above the target shifts the target up by one, as in the
                     // bound branch below.
                     if (dragToIndex > row.Index) dragToIndex--;
                     // The row object is removed and reinserted, not cloned, so its cell values and
                     // styles go with it.
                     Rows.Remove(row);
-                    Rows.Insert(dragToIndex, forDrug);
+                    Rows.Insert(dragToIndex, row);
                 }
             }
             else
             {
-                Object currentRow1 = null;
+                Object currentItem = null;
                 BindingSource bindingSourceHelp = new BindingSource();
                 BindingSource bindingSource = new BindingSource();
                 bindingSource.DataSource = DataSource;
@@ -479,13 +472,13 @@ public class DragDropAbleDataGridView : DataGridView
                     // 2 to index 5 leaves it at index 4.
                     if (dragToIndex > row.Index) dragToIndex--;
 
-                    Object t = bindingSource[row.Index];
-                    bindingSourceHelp.Add(t);
+                    Object item = bindingSource[row.Index];
+                    bindingSourceHelp.Add(item);
 
                     // Remembers the bound item behind the row that was current at mouse-down, to
                     // restore focus on it after the move.
                     if (this.Rows[row.Index] == this.currentRow)
-                        currentRow1 = t;
+                        currentItem = item;
 
                     // The row is removed from the data source, not the grid, since bound grids do
                     // not allow removing rows directly.
@@ -503,10 +496,10 @@ public class DragDropAbleDataGridView : DataGridView
                     dragToIndex = bindingSource.Count;
 
                 bool isFindCurrentRow = false;
-                foreach (Object t in bindingSourceHelp)
+                foreach (Object item in bindingSourceHelp)
                 {
-                    bindingSource.Insert(dragToIndex, t);
-                    if (t == currentRow1)
+                    bindingSource.Insert(dragToIndex, item);
+                    if (item == currentItem)
                     {
                         if (CurrentCell != null)
                         {

@@ -3085,7 +3085,7 @@ namespace WeekSchedulerLoader
                 src = (SortableBindingList<Note>)dgv.DataSource;
             }
 
-            dataGridViewNotes.ShopCopyEffect();
+            dataGridViewNotes.ShowCopyEffect();
         }
 
         /// <summary>
