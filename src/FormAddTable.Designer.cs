@@ -110,7 +110,7 @@ public partial class FormAddTable
             this.Name = "FormAddTable";
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.Text = "Добавить таблицу";
-            this.Load += new System.EventHandler(this.FormAddTrack_Load);
+            this.Load += new System.EventHandler(this.FormAddTable_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
     }

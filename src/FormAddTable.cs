@@ -40,7 +40,7 @@ public partial class FormAddTable : Form
         this.dialogResult = DialogResult.Cancel;
     }
 
-    private void FormAddTrack_Load(object sender, EventArgs e)
+    private void FormAddTable_Load(object sender, EventArgs e)
     {
         if (this.editMode == true)
         {
@@ -58,13 +58,13 @@ public partial class FormAddTable : Form
     {
         if (e.KeyCode == Keys.Return)
         {
-            this.ValidatetableName(this.textBoxTableName.Text);
+            this.ValidateTableName(this.textBoxTableName.Text);
         }
     }
 
     private void buttonCreate_Click(object sender, EventArgs e)
     {
-        this.ValidatetableName(this.textBoxTableName.Text);
+        this.ValidateTableName(this.textBoxTableName.Text);
 
         if ((this.tableName == null) || (this.tableName == ""))
         {
@@ -82,9 +82,9 @@ public partial class FormAddTable : Form
         }
 
         // проверяем дубликат таблиц
-        foreach (Table h in this.tables)
+        foreach (Table table in this.tables)
         {
-            if (h.Name.Equals(this.tableName))
+            if (table.Name.Equals(this.tableName))
             {
                 MessageBox.Show("Таблица с таким именем уже существует", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -103,15 +103,15 @@ public partial class FormAddTable : Form
     private void textBoxTableName_TextChanged(object sender, EventArgs e)
     {
         TextBox textBox = (TextBox)sender;
-        int RestSymbols = Table.MAX_TABLE_NAME_SIZE - textBox.Text.Length;
+        int restSymbols = Table.MAX_TABLE_NAME_SIZE - textBox.Text.Length;
         // Pasted text can exceed the limit until validation shortens it, so the counter stops at
         // zero instead of going negative.
-        if (RestSymbols < 0)
-            RestSymbols = 0;
-        this.textBoxRestSymbols.Text = RestSymbols.ToString();
+        if (restSymbols < 0)
+            restSymbols = 0;
+        this.textBoxRestSymbols.Text = restSymbols.ToString();
     }
 
-    private void ValidatetableName(string tableName)
+    private void ValidateTableName(string tableName)
     {
         // Trimming happens before the length check, so padding never counts toward the limit and a
         // name of only spaces becomes empty.

@@ -170,43 +170,43 @@ public partial class FormSelectDsk : Form
 
         if (!this.showOnlyRemovableDrives)
         {
-            DataGridViewTextBoxColumn dataGridViewTextBoxColumn = new DataGridViewTextBoxColumn();
-            dataGridViewTextBoxColumn.Name = "removableState";
-            dataGridViewTextBoxColumn.HeaderText = "Съемный";
-            dataGridViewTextBoxColumn.Width = 60;
-            dataGridViewTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-            dataGridViewTextBoxColumn.Resizable = DataGridViewTriState.False;
-            dataGridViewDskDrives.Columns.Add(dataGridViewTextBoxColumn);
+            DataGridViewTextBoxColumn removableStateCol = new DataGridViewTextBoxColumn();
+            removableStateCol.Name = "removableState";
+            removableStateCol.HeaderText = "Съемный";
+            removableStateCol.Width = 60;
+            removableStateCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+            removableStateCol.Resizable = DataGridViewTriState.False;
+            dataGridViewDskDrives.Columns.Add(removableStateCol);
         }
 
-        DataGridViewTextBoxColumn dataGridViewTextBoxColumn2 = new DataGridViewTextBoxColumn();
-        dataGridViewTextBoxColumn2.Name = "driveLabelName";
-        dataGridViewTextBoxColumn2.HeaderText = "Имя";
-        dataGridViewTextBoxColumn2.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-        dataGridViewTextBoxColumn2.Resizable = DataGridViewTriState.False;
-        dataGridViewDskDrives.Columns.Add(dataGridViewTextBoxColumn2);
+        DataGridViewTextBoxColumn driveLabelNameCol = new DataGridViewTextBoxColumn();
+        driveLabelNameCol.Name = "driveLabelName";
+        driveLabelNameCol.HeaderText = "Имя";
+        driveLabelNameCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+        driveLabelNameCol.Resizable = DataGridViewTriState.False;
+        dataGridViewDskDrives.Columns.Add(driveLabelNameCol);
 
-        DataGridViewTextBoxColumn dataGridViewTextBoxColumn3 = new DataGridViewTextBoxColumn();
-        dataGridViewTextBoxColumn3.Name = "driveFormat";
-        dataGridViewTextBoxColumn3.HeaderText = "Формат";
-        dataGridViewTextBoxColumn3.Width = 55;
-        dataGridViewTextBoxColumn3.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-        dataGridViewTextBoxColumn3.Resizable = DataGridViewTriState.False;
-        dataGridViewDskDrives.Columns.Add(dataGridViewTextBoxColumn3);
+        DataGridViewTextBoxColumn driveFormatCol = new DataGridViewTextBoxColumn();
+        driveFormatCol.Name = "driveFormat";
+        driveFormatCol.HeaderText = "Формат";
+        driveFormatCol.Width = 55;
+        driveFormatCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+        driveFormatCol.Resizable = DataGridViewTriState.False;
+        dataGridViewDskDrives.Columns.Add(driveFormatCol);
 
-        DataGridViewTextBoxColumn dataGridViewTextBoxColumn5 = new DataGridViewTextBoxColumn();
-        dataGridViewTextBoxColumn5.Name = "totalSize";
-        dataGridViewTextBoxColumn5.HeaderText = "Размер";
-        dataGridViewTextBoxColumn5.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-        dataGridViewTextBoxColumn5.Resizable = DataGridViewTriState.False;
-        dataGridViewDskDrives.Columns.Add(dataGridViewTextBoxColumn5);
+        DataGridViewTextBoxColumn totalSizeCol = new DataGridViewTextBoxColumn();
+        totalSizeCol.Name = "totalSize";
+        totalSizeCol.HeaderText = "Размер";
+        totalSizeCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+        totalSizeCol.Resizable = DataGridViewTriState.False;
+        dataGridViewDskDrives.Columns.Add(totalSizeCol);
 
-        DataGridViewTextBoxColumn dataGridViewTextBoxColumn6 = new DataGridViewTextBoxColumn();
-        dataGridViewTextBoxColumn6.Name = "availableSpace";
-        dataGridViewTextBoxColumn6.HeaderText = "Доступно";
-        dataGridViewTextBoxColumn6.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-        dataGridViewTextBoxColumn6.Resizable = DataGridViewTriState.False;
-        dataGridViewDskDrives.Columns.Add(dataGridViewTextBoxColumn6);
+        DataGridViewTextBoxColumn availableSpaceCol = new DataGridViewTextBoxColumn();
+        availableSpaceCol.Name = "availableSpace";
+        availableSpaceCol.HeaderText = "Доступно";
+        availableSpaceCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+        availableSpaceCol.Resizable = DataGridViewTriState.False;
+        dataGridViewDskDrives.Columns.Add(availableSpaceCol);
 
     }
 
