@@ -23,13 +23,13 @@ namespace WeekSchedulerLoader
             {
                 BinaryReader binaryReader = new BinaryReader(fileStream);
                 //ANSI ASCII
-                byte[] Wbuffer = new byte[4];//RIFF  WAVE  fmt 
+                byte[] buffer = new byte[4];//RIFF  WAVE  fmt 
 
                 fileStream.Seek(16, SeekOrigin.Begin);
-                fileStream.Read(Wbuffer, 0, Wbuffer.Length);
+                fileStream.Read(buffer, 0, buffer.Length);
 
                 binaryReader.Close();
-                ret = BitConverter.ToUInt32(Wbuffer, 0);
+                ret = BitConverter.ToUInt32(buffer, 0);
             }
 
             return ret;
@@ -51,7 +51,6 @@ namespace WeekSchedulerLoader
             byte[] wbuffer;
             try
             {
-                string filename = Path.GetFileNameWithoutExtension(srcPath);
                 rbuffer = srcBinaryReader.ReadBytes(46);
 
                 // Both names refer to the same array; the shifts below run upward from the higher
@@ -60,7 +59,7 @@ namespace WeekSchedulerLoader
 
                 // Only the low byte is written; the other three are already zero because the
                 // source said 18.
-                wbuffer[16] = (byte)16;      //#16-#19 : Chunk Size
+                wbuffer[16] = 16;      //#16-#19 : Chunk Size
                 // The RIFF size at 4 shrinks by the two fmt bytes dropped.
                 BitConverter.GetBytes(BitConverter.ToUInt32(rbuffer, 4) - 2).CopyTo(wbuffer, 4);
                 byte k = 0;
@@ -116,7 +115,7 @@ namespace WeekSchedulerLoader
         public static bool CheckWavFileHeader(string filePath)
         {
             uint chunkSize = Wave.GetChunkSize(filePath);
-            switch ((uint)chunkSize)
+            switch (chunkSize)
             {
                 case 16:
                 case 18:
@@ -154,7 +153,7 @@ namespace WeekSchedulerLoader
                 fileStream.Seek(20, SeekOrigin.Begin);
                 Array.Clear(buffer, 0, buffer.Length);
                 fileStream.Read(buffer, 0, buffer.Length);
-                int audioFormat = (int)BitConverter.ToUInt16(buffer, 0);
+                int audioFormat = BitConverter.ToUInt16(buffer, 0);
                 // 1 means uncompressed PCM; other codes are rejected.
                 if (audioFormat != 1)
                 {
@@ -163,7 +162,7 @@ namespace WeekSchedulerLoader
 
 
                 // The "data" ID follows the fmt chunk: at 36 for 16 bytes, at 38 for 18 bytes.
-                switch ((uint)chunkSize)
+                switch (chunkSize)
                 {
                     case 16:
                         fileStream.Seek(36, SeekOrigin.Begin); 
@@ -182,7 +181,7 @@ namespace WeekSchedulerLoader
                 }
                 fileStream.Seek(0, SeekOrigin.Begin);
 				byte[] headBuffer;
-                switch ((uint)chunkSize)
+                switch (chunkSize)
                 {
                     case 16:
                         headBuffer = binaryReader.ReadBytes(44);
@@ -265,11 +264,9 @@ namespace WeekSchedulerLoader
                 BinaryReader binaryReader = new BinaryReader(fileStream);
                 try
                 {
-                    string filename = Path.GetFileNameWithoutExtension(filePath);
                     byte[] headBuffer = binaryReader.ReadBytes(44);
 
-                    Encoding srcEncodieng = Encoding.ASCII;
-                    string str = srcEncodieng.GetString(headBuffer);
+                    string str = Encoding.ASCII.GetString(headBuffer);
                     // Keeps the four-byte IDs "RIFF", "WAVE", "fmt" and the chunk ID at 36 by
                     // cutting out the size and format fields between them.
                     str = str.Remove(40);
@@ -307,15 +304,15 @@ namespace WeekSchedulerLoader
                         return 0;
                     }
 
-                    ulong DataSize = 0;
-                    DataSize = (ulong)(headBuffer[43] << 24);
-                    DataSize += (ulong)(headBuffer[42] << 16);
-                    DataSize += (ulong)(headBuffer[41] << 8);
-                    DataSize += headBuffer[40];
+                    ulong dataSize = 0;
+                    dataSize = (ulong)(headBuffer[43] << 24);
+                    dataSize += (ulong)(headBuffer[42] << 16);
+                    dataSize += (ulong)(headBuffer[41] << 8);
+                    dataSize += headBuffer[40];
 
                     // Seconds = data bytes / byte rate: 176400 bytes at 44100 Hz mono 16 bit gives
                     // 176400 / 88200 = 2.0.
-                    return (double)DataSize / (sampleRate * numChanels * bitsPerSample);
+                    return (double)dataSize / (sampleRate * numChanels * bitsPerSample);
                 }
                 catch (Exception exp)
                 {
