@@ -115,16 +115,16 @@ namespace WeekSchedulerLoader
         private System.Windows.Forms.Button buttonSavePrg;
         private System.Windows.Forms.ListBox listBoxTables;
         public System.Windows.Forms.ContextMenuStrip contextMenuStripListBoxTables;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTrackMoveUp;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTrackMoveDown;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTrackDelete;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTrackEdit;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTableMoveUp;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTableMoveDown;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTableDelete;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTableEdit;
         private System.Windows.Forms.Button buttonRemoveSelectedNotes;
         private System.Windows.Forms.Button buttonAddRelayNote;
         private System.Windows.Forms.Button buttonGetSoundtrackID;
         private System.Windows.Forms.GroupBox groupBoxTableDescription;
         private System.Windows.Forms.Button buttonCheckForErrorsCurrTable;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTrackAdd;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuTableAdd;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuRelayNoteAdd;
@@ -803,7 +803,7 @@ namespace WeekSchedulerLoader
             }
         }
 
-        private void MainForm_Load(object sender, EventArgs e)
+        private void FormMain_Load(object sender, EventArgs e)
         {
             CreateNewProject();
             LoadSettings();
@@ -949,37 +949,37 @@ namespace WeekSchedulerLoader
             DataGridViewAlignSelectedReports();
         }
 
-        private void contextMenuStripInitListBoxTables_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void contextMenuStripListBoxTables_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             ContextMenuStrip contextMenuStrip = (ContextMenuStrip)(sender);
-            if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTrackAdd"])
+            if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTableAdd"])
             {
                 AddTable();
                 return;
             }
-            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTrackDelete"])
+            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTableDelete"])
             {
                 ListBoxTablesRemoveSelectedTable();
                 return;
             }
-            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTrackEdit"])
+            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTableEdit"])
             {
                 ListBoxTablesEditSelectedTable();
                 return;
             }
-            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTrackMoveUp"])
+            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTableMoveUp"])
             {
                 ListBoxTablesMoveUpSelectedTable();
                 return;
             }
-            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTrackMoveDown"])
+            else if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuTableMoveDown"])
             {
                 ListBoxTablesMoveDownSelectedTable();
                 return;
             }
         }
 
-        private void contextMenuStripDataGridViewStops_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void contextMenuStripDataGridViewNotes_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             ContextMenuStrip contextMenuStrip = (ContextMenuStrip)(sender);
             if (e.ClickedItem == contextMenuStrip.Items["toolStripMenuNoteCut"] ||
@@ -3457,13 +3457,13 @@ namespace WeekSchedulerLoader
             this.buttonSavePrg = new System.Windows.Forms.Button();
             this.listBoxTables = new System.Windows.Forms.ListBox();
             this.contextMenuStripListBoxTables = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.toolStripMenuTrackAdd = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuTrackDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuTableAdd = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuTableDelete = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuTrackEdit = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuTableEdit = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuTrackMoveUp = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuTrackMoveDown = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuTableMoveUp = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuTableMoveDown = new System.Windows.Forms.ToolStripMenuItem();
             this.buttonRemoveSelectedNotes = new System.Windows.Forms.Button();
             this.buttonAddRelayNote = new System.Windows.Forms.Button();
             this.buttonGetSoundtrackID = new System.Windows.Forms.Button();
@@ -3498,9 +3498,9 @@ namespace WeekSchedulerLoader
             this.toolStripMenuNoteDelete,
             this.toolStripSeparator,
             this.toolStripMenuAlignReports});
-            this.contextMenuStripDataGridViewNotes.Name = "contextMenuStripDataGridView";
+            this.contextMenuStripDataGridViewNotes.Name = "contextMenuStripDataGridViewNotes";
             this.contextMenuStripDataGridViewNotes.Size = new System.Drawing.Size(200, 170);
-            this.contextMenuStripDataGridViewNotes.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenuStripDataGridViewStops_ItemClicked);
+            this.contextMenuStripDataGridViewNotes.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenuStripDataGridViewNotes_ItemClicked);
             // 
             // toolStripMenuNoteCut
             // 
@@ -3690,56 +3690,56 @@ namespace WeekSchedulerLoader
             // contextMenuStripListBoxTables
             // 
             this.contextMenuStripListBoxTables.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuTrackAdd,
-            this.toolStripMenuTrackDelete,
+            this.toolStripMenuTableAdd,
+            this.toolStripMenuTableDelete,
             this.toolStripSeparator1,
-            this.toolStripMenuTrackEdit,
+            this.toolStripMenuTableEdit,
             this.toolStripSeparator2,
-            this.toolStripMenuTrackMoveUp,
-            this.toolStripMenuTrackMoveDown});
-            this.contextMenuStripListBoxTables.Name = "contextMenuStripDataGridView";
+            this.toolStripMenuTableMoveUp,
+            this.toolStripMenuTableMoveDown});
+            this.contextMenuStripListBoxTables.Name = "contextMenuStripListBoxTables";
             this.contextMenuStripListBoxTables.Size = new System.Drawing.Size(178, 126);
-            this.contextMenuStripListBoxTables.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenuStripInitListBoxTables_ItemClicked);
+            this.contextMenuStripListBoxTables.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.contextMenuStripListBoxTables_ItemClicked);
             // 
-            // toolStripMenuTrackAdd
+            // toolStripMenuTableAdd
             // 
-            this.toolStripMenuTrackAdd.Name = "toolStripMenuTrackAdd";
-            this.toolStripMenuTrackAdd.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuTrackAdd.Text = "Добавить таблицу";
+            this.toolStripMenuTableAdd.Name = "toolStripMenuTableAdd";
+            this.toolStripMenuTableAdd.Size = new System.Drawing.Size(177, 22);
+            this.toolStripMenuTableAdd.Text = "Добавить таблицу";
             // 
-            // toolStripMenuTrackDelete
+            // toolStripMenuTableDelete
             // 
-            this.toolStripMenuTrackDelete.Name = "toolStripMenuTrackDelete";
-            this.toolStripMenuTrackDelete.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuTrackDelete.Text = "Удалить таблицу";
+            this.toolStripMenuTableDelete.Name = "toolStripMenuTableDelete";
+            this.toolStripMenuTableDelete.Size = new System.Drawing.Size(177, 22);
+            this.toolStripMenuTableDelete.Text = "Удалить таблицу";
             // 
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(174, 6);
             // 
-            // toolStripMenuTrackEdit
+            // toolStripMenuTableEdit
             // 
-            this.toolStripMenuTrackEdit.Name = "toolStripMenuTrackEdit";
-            this.toolStripMenuTrackEdit.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuTrackEdit.Text = "Редактировать";
+            this.toolStripMenuTableEdit.Name = "toolStripMenuTableEdit";
+            this.toolStripMenuTableEdit.Size = new System.Drawing.Size(177, 22);
+            this.toolStripMenuTableEdit.Text = "Редактировать";
             // 
             // toolStripSeparator2
             // 
             this.toolStripSeparator2.Name = "toolStripSeparator2";
             this.toolStripSeparator2.Size = new System.Drawing.Size(174, 6);
             // 
-            // toolStripMenuTrackMoveUp
+            // toolStripMenuTableMoveUp
             // 
-            this.toolStripMenuTrackMoveUp.Name = "toolStripMenuTrackMoveUp";
-            this.toolStripMenuTrackMoveUp.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuTrackMoveUp.Text = "Переместить вверх";
+            this.toolStripMenuTableMoveUp.Name = "toolStripMenuTableMoveUp";
+            this.toolStripMenuTableMoveUp.Size = new System.Drawing.Size(177, 22);
+            this.toolStripMenuTableMoveUp.Text = "Переместить вверх";
             // 
-            // toolStripMenuTrackMoveDown
+            // toolStripMenuTableMoveDown
             // 
-            this.toolStripMenuTrackMoveDown.Name = "toolStripMenuTrackMoveDown";
-            this.toolStripMenuTrackMoveDown.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuTrackMoveDown.Text = "Переместить вниз";
+            this.toolStripMenuTableMoveDown.Name = "toolStripMenuTableMoveDown";
+            this.toolStripMenuTableMoveDown.Size = new System.Drawing.Size(177, 22);
+            this.toolStripMenuTableMoveDown.Text = "Переместить вниз";
             // 
             // buttonRemoveSelectedNotes
             // 
@@ -3979,7 +3979,7 @@ namespace WeekSchedulerLoader
             this.MinimumSize = new System.Drawing.Size(900, 575);
             this.Name = "FormMain";
             this.Text = "Редактор расписания";
-            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Load += new System.EventHandler(this.FormMain_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMain_FormClosing);
             this.contextMenuStripDataGridViewNotes.ResumeLayout(false);
             this.contextMenuStripListBoxTables.ResumeLayout(false);

@@ -112,7 +112,7 @@ namespace WeekSchedulerLoader.Tests
                     AssertReactions(grid, "Реле №1 (Звонок) | Реле", "урок | Оповещение", "Реле №1 (Звонок) | Реле");
 
                     ContextMenuStrip menu = Ui.Get<ContextMenuStrip>(form, "contextMenuStripDataGridViewNotes");
-                    Action<string> menuClick = item => Ui.Call(form, "contextMenuStripDataGridViewStops_ItemClicked", menu,
+                    Action<string> menuClick = item => Ui.Call(form, "contextMenuStripDataGridViewNotes_ItemClicked", menu,
                         new ToolStripItemClickedEventArgs(menu.Items[item]));
                     Main.SelectRows(grid, 1);
                     menuClick("toolStripMenuNoteCut");
