@@ -1717,10 +1717,10 @@ namespace WeekSchedulerLoader
         }
 
         /// <summary>
-        /// Despite its name, this returns true when the user asked to stop. It closes the progress
-        /// window in that case, and the exporting loop must return at once.
+        /// Returns true when the user asked to stop. It closes the progress window in that case,
+        /// and the exporting loop must return at once.
         /// </summary>
-        private bool GetExporting()
+        private bool ExportStopped()
         {
             if (progressForm == null) return false;
 
@@ -1883,7 +1883,7 @@ namespace WeekSchedulerLoader
                 {
                     Directory.CreateDirectory(name);
                     ShowProgressText("Создание каталога " + name);
-                    if (GetExporting()) return;
+                    if (ExportStopped()) return;
                 }
                 catch (Exception ex)
                 {
@@ -1893,28 +1893,28 @@ namespace WeekSchedulerLoader
 
             List<string> fileList = new List<string>();
 
-            string relaysStr = currProject.GetTableStrCsv();
+            string tableStr = currProject.GetTableStrCsv();
             try
             {
                 string path = dir + @"tables" + @"\" + "tableStr" + ".csv";
-                StoreToFile(path, relaysStr);
+                StoreToFile(path, tableStr);
                 fileList.Add(path);
                 ShowProgressText("Копирование файла " + path);
-                if (GetExporting()) return;
+                if (ExportStopped()) return;
             }
             catch (Exception ex)
             {
                 exceptions.Add(ex);
             }
 
-            string relsStr = currProject.GetWeekTablesCsv();
+            string weekTablesStr = currProject.GetWeekTablesCsv();
             try
             {
                 string path = dir + @"tables" + @"\" + "weektables" + ".csv";
-                StoreToFile(path, relsStr);
+                StoreToFile(path, weekTablesStr);
                 fileList.Add(path);
                 ShowProgressText("Копирование файла " + path);
-                if (GetExporting()) return;
+                if (ExportStopped()) return;
             }
             catch (Exception ex)
             {
@@ -1934,7 +1934,7 @@ namespace WeekSchedulerLoader
                 StoreToFile(path, buttonsStr);
                 fileList.Add(path);
                 ShowProgressText("Копирование файла " + path);
-                if (GetExporting()) return;
+                if (ExportStopped()) return;
             }
             catch (Exception ex)
             {
@@ -1958,7 +1958,7 @@ namespace WeekSchedulerLoader
                 StoreToFile(path, inputsStr);
                 fileList.Add(path);
                 ShowProgressText("Копирование файла " + path);
-                if (GetExporting()) return;
+                if (ExportStopped()) return;
             }
             catch (Exception ex)
             {
@@ -1975,7 +1975,7 @@ namespace WeekSchedulerLoader
                     StoreToFile(path, strTable);
                     fileList.Add(path);
                     ShowProgressText("Копирование файла " + path);
-                    if (GetExporting()) return;
+                    if (ExportStopped()) return;
                 }
                 catch (Exception ex)
                 {
@@ -2002,7 +2002,7 @@ namespace WeekSchedulerLoader
                     }
                     fileList.Add(path);
                     ShowProgressText("Копирование файла " + path);
-                    if (GetExporting()) return;
+                    if (ExportStopped()) return;
                 }
                 catch (Exception ex)
                 {
@@ -2061,7 +2061,7 @@ namespace WeekSchedulerLoader
                         {
                             Directory.Delete(directory, true);
                             ShowProgressText("Удаление каталога " + directory);
-                            if (GetExporting()) return;
+                            if (ExportStopped()) return;
                         }
                     }
                     catch (Exception ex)
@@ -2114,7 +2114,7 @@ namespace WeekSchedulerLoader
                     {
                         File.Delete(file);
                         ShowProgressText("Удаление файла " + file);
-                        if (GetExporting()) return;
+                        if (ExportStopped()) return;
                     }
                     catch (Exception ex)
                     {
@@ -2420,20 +2420,20 @@ namespace WeekSchedulerLoader
                 }
             }
 
-            // Despite its name, the flag is true when no cell is being edited. Clipboard shortcuts
-            // act on rows only then, so they do not take over text editing in a cell.
-            bool inCellEdit = false;
+            // Clipboard shortcuts act on rows only when no cell is being edited, so they do not
+            // take over text editing in a cell.
+            bool notInCellEdit = false;
 
             if (dataGridViewNotes.CurrentCell == null)
             {
-                inCellEdit = true;
+                notInCellEdit = true;
             }
             else if (dataGridViewNotes.CurrentCell.IsInEditMode == false)
             {
-                inCellEdit = true;
+                notInCellEdit = true;
             }
 
-            if (inCellEdit)
+            if (notInCellEdit)
             {
                 if (e.KeyData == (Keys.Control | Keys.X))
                 {

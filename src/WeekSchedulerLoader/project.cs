@@ -404,15 +404,15 @@ namespace WeekSchedulerLoader
         /// </summary>
         public string GetTableStrCsv()
         {
-            string relaysStr = "";
+            string tableStr = "";
             foreach (Table table in tables)
             {
                 // tableStr.csv holds one line per table, in the form "number;name". Numbers are
                 // 1-based list positions, so the second table gives "2;Name" and its notes go into
                 // 2.csv.
-                relaysStr += (tables.IndexOf(table) + 1).ToString() + ";" + table.Name + Environment.NewLine;
+                tableStr += (tables.IndexOf(table) + 1).ToString() + ";" + table.Name + Environment.NewLine;
             }
-            return relaysStr;
+            return tableStr;
         }
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace WeekSchedulerLoader
         /// </summary>
         public string GetWeekTablesCsv()
         {
-            string relsStr = "";
+            string weekTablesStr = "";
             for (int ind = 0; ind < weekTables.Length; ++ind)
             {
                 UInt32 weekTablesInd = 0;
@@ -431,9 +431,9 @@ namespace WeekSchedulerLoader
                 {
                     weekTablesInd = (byte)(tables.IndexOf(weekTables[ind]) + 1);
                 }
-                relsStr += weekTablesInd.ToString() + Environment.NewLine;
+                weekTablesStr += weekTablesInd.ToString() + Environment.NewLine;
             }
-            return relsStr;
+            return weekTablesStr;
         }
 
         /// <summary>
