@@ -828,11 +828,6 @@ namespace WeekSchedulerLoader
             CreateNewProject();
         }
 
-        private void listViewTables_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
-        {
-            ListView lv = (ListView)sender;
-        }
-
         private void buttonOpenPrg_Click(object sender, EventArgs e)
         {
             OpenExistingProject();
@@ -2748,7 +2743,6 @@ namespace WeekSchedulerLoader
             }
 
             DataGridView dgv = (DataGridView)sender;
-            DataGridViewCell currentCell = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex];
 
             MessageBox.Show("Введено недопустимое значение", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
             // Reverts the cell instead of letting the grid throw on a value it cannot convert.
@@ -2757,8 +2751,6 @@ namespace WeekSchedulerLoader
 
         private void dataGridViewNotes_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            DataGridView dgv = (DataGridView)sender;
-            
             if (e.Control.GetType() == typeof(DataGridViewComboBoxEditingControl))
             {
                 ComboBox cb = (ComboBox)e.Control;
@@ -2934,7 +2926,6 @@ namespace WeekSchedulerLoader
         private void ReFillDataGridView()
         {
             dataGridViewNotes.ClearSelection();
-            SortableBindingList<Note> notes = (SortableBindingList<Note>)dataGridViewNotes.DataSource;
 
             foreach (DataGridViewRow dgvRow in dataGridViewNotes.Rows)
             {
@@ -3108,7 +3099,7 @@ namespace WeekSchedulerLoader
             {
                 idx = dgv.SelectedRows[0].Index + 1;
             }
-            SortableBindingList<Note> _dataSource = (SortableBindingList<Note>)dgv.DataSource;
+            SortableBindingList<Note> dataSource = (SortableBindingList<Note>)dgv.DataSource;
             if (copyWithRemoving == true)
             {
                 copyWithRemoving = false;
@@ -3121,9 +3112,9 @@ namespace WeekSchedulerLoader
                     if (srcIdx >= 0)
                     {
                         src.RemoveAt(srcIdx);
-                        if (src == _dataSource && srcIdx < idx) idx--;
+                        if (src == dataSource && srcIdx < idx) idx--;
                     }
-                    _dataSource.Insert(idx, note);
+                    dataSource.Insert(idx, note);
                     if (currNote == null)
                     {
                         currNote = note;
@@ -3136,7 +3127,7 @@ namespace WeekSchedulerLoader
                 {
                     Note newNote = (Note)note.Clone();
 
-                    _dataSource.Insert(idx, newNote);
+                    dataSource.Insert(idx, newNote);
                     if (currNote == null)
                     {
                         currNote = newNote;
@@ -3147,7 +3138,7 @@ namespace WeekSchedulerLoader
             ReFillDataGridView();
             if (currNote != null)
             {
-                dgv.CurrentCell = dgv.Rows[_dataSource.IndexOf(currNote)].Cells["relayOrReportName"];
+                dgv.CurrentCell = dgv.Rows[dataSource.IndexOf(currNote)].Cells["relayOrReportName"];
                 dgv.CurrentCell.Selected = false;
             }
         }
@@ -3390,10 +3381,10 @@ namespace WeekSchedulerLoader
                 firstNote.TimeOn = new TimeSpan();
             }
             double delay = Wave.GetWavTrackLenght(RetAbsolutePath(firstNote.reportTrack));
-            // 1 s is 10,000,000 ticks. For example, a note at 10:00:00 with a 3.2 s file makes the
-            // next note start at 10:00:05, since ceil(3.2) + 1 = 5.
+            // For example, a note at 10:00:00 with a 3.2 s file makes the next note start at
+            // 10:00:05, since ceil(3.2) + 1 = 5.
             TimeSpan currentTimeOn = new TimeSpan(firstNote.TimeOn.Value.Ticks
-                + (long)(Math.Ceiling(delay) + 1) * 10000000);
+                + (long)(Math.Ceiling(delay) + 1) * TimeSpan.TicksPerSecond);
 
             for (int i = 1; i < sortedNotes.Count; ++i)
             {
@@ -3407,7 +3398,7 @@ namespace WeekSchedulerLoader
 
                 delay = Wave.GetWavTrackLenght(RetAbsolutePath(nextNote.reportTrack));
                 currentTimeOn = new TimeSpan(nextNote.TimeOn.Value.Ticks
-                + (long)(Math.Ceiling(delay) + 1) * 10000000);
+                + (long)(Math.Ceiling(delay) + 1) * TimeSpan.TicksPerSecond);
 
                 index = notesDataSource.IndexOf(nextNote);
 

@@ -160,9 +160,9 @@ namespace WeekSchedulerLoader
             if (object.ReferenceEquals(this, obj)) { return true; }
             // The type is compared before the cast, so a non-Project argument gives false.
             if (this.GetType() != obj.GetType()) { return false; }
-            Project use_obj = (Project)obj;
+            Project realObj = (Project)obj;
 
-            return Equals(use_obj);
+            return Equals(realObj);
         }
 
         public bool Equals(Project cmpObj)

@@ -60,9 +60,9 @@ namespace WeekSchedulerLoader
             if (object.ReferenceEquals(this, obj)) { return true; }
             // The type is compared before the cast, so a non-Table argument gives false.
             if (this.GetType() != obj.GetType()) { return false; }
-            Table use_obj = (Table)obj;
+            Table realObj = (Table)obj;
 
-            return Equals(use_obj);
+            return Equals(realObj);
         }
 
         public bool Equals(Table cmpObj)
