@@ -41,8 +41,8 @@ namespace WeekSchedulerLoader
 				return;
 			}
 
-            ReinitDataGridViewWeekTablesColumns();
-            FillDataGridViewWeekTables();
+            ReinitDataGridViewSndColumns();
+            FillDataGridViewSnd();
         }
         private void dataGridViewSnd_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
@@ -64,7 +64,7 @@ namespace WeekSchedulerLoader
             if (e.RowIndex == -1 || e.ColumnIndex == -1)
 				return;
             DataGridView dg = (DataGridView)sender;
-            GetAndStoreNumRelayOrReportName(dg.Rows[e.RowIndex].Cells[e.ColumnIndex]);
+            GetAndStoreSndTrkName(dg.Rows[e.RowIndex].Cells[e.ColumnIndex]);
         }
         private void dataGridViewSnd_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
@@ -80,22 +80,22 @@ namespace WeekSchedulerLoader
         private void dataGridViewSnd_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             DataGridView dg = (DataGridView)sender;
-            object objValParam = dg.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
-            if (objValParam == null)
+            object newValue = dg.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+            if (newValue == null)
 				return;
             // The bound item is the same Input held in arr, so writing to it updates the caller's
             // array.
-            Input relayOrReport = (Input)dg.Rows[e.RowIndex].DataBoundItem;
-            if (objValParam.GetType() == typeof(string))
+            Input input = (Input)dg.Rows[e.RowIndex].DataBoundItem;
+            if (newValue.GetType() == typeof(string))
             {
-                objValParam = ((string)objValParam).Trim();
+                newValue = ((string)newValue).Trim();
             }
 
             if (hasInvertProp && e.ColumnIndex == dg.Columns["isInverted"].Index)
             {
                 // The value is a bool only in this checkbox column, so the cast is reached only
                 // here.
-                relayOrReport.isInverted = (bool)objValParam;
+                input.isInverted = (bool)newValue;
             }
         }
         private void buttonSaveAndExit_Click(object sender, EventArgs e)
@@ -107,21 +107,21 @@ namespace WeekSchedulerLoader
         {
             this.Close();
         }
-        private void ReinitDataGridViewWeekTablesColumns()
+        private void ReinitDataGridViewSndColumns()
         {
             dataGridViewSnd.Columns.Clear();
             dataGridViewSnd.DataSource = null;
             dataGridViewSnd.AutoGenerateColumns = false;
             dataGridViewSnd.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
 
-            DataGridViewTextBoxColumn numWeekTableCol = new DataGridViewTextBoxColumn();
-            numWeekTableCol.Name = "numZone";
-            numWeekTableCol.HeaderText = "№";
-            numWeekTableCol.Width = 40;
-            numWeekTableCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-            numWeekTableCol.Resizable = DataGridViewTriState.False;
-            numWeekTableCol.ReadOnly = true;
-            dataGridViewSnd.Columns.Add(numWeekTableCol);
+            DataGridViewTextBoxColumn numCol = new DataGridViewTextBoxColumn();
+            numCol.Name = "numZone";
+            numCol.HeaderText = "№";
+            numCol.Width = 40;
+            numCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+            numCol.Resizable = DataGridViewTriState.False;
+            numCol.ReadOnly = true;
+            dataGridViewSnd.Columns.Add(numCol);
 
 			if (hasInvertProp)
 			{
@@ -144,7 +144,7 @@ namespace WeekSchedulerLoader
             sndTrkCol.ReadOnly = true;
             dataGridViewSnd.Columns.Add(sndTrkCol);
         }
-        private void FillDataGridViewWeekTables()
+        private void FillDataGridViewSnd()
         {
 			if (dataGridViewSnd.DataSource == null)
 			{
@@ -165,16 +165,16 @@ namespace WeekSchedulerLoader
         private void StoreDataToDataGridViewRow(DataGridViewRow row)
         {
 
-            Input relayOrReport = (Input)row.DataBoundItem;
-            if (relayOrReport != null)
+            Input input = (Input)row.DataBoundItem;
+            if (input != null)
             {
 				// Only the name is shown, without folder or extension; the full path stays in
 				// sndTrkFile.
-				row.Cells["sndTrk"].Value = Path.GetFileNameWithoutExtension(relayOrReport.sndTrkFile);
+				row.Cells["sndTrk"].Value = Path.GetFileNameWithoutExtension(input.sndTrkFile);
 
 				if (hasInvertProp)
 				{
-					row.Cells["isInverted"].Value = relayOrReport.isInverted;
+					row.Cells["isInverted"].Value = input.isInverted;
 				}
             }
             else
@@ -182,18 +182,18 @@ namespace WeekSchedulerLoader
                 row.Cells["sndTrk"].Value = null;
             }
         }
-        private void GetAndStoreNumRelayOrReportName(DataGridViewCell cell)
+        private void GetAndStoreSndTrkName(DataGridViewCell cell)
         {
             // Cells beyond the array have no Input to write to.
             if (cell.RowIndex >= this.arr.Length)
 				return;
 
-            object numRelayOrReportCELLVAL = cell.Value;
+            object cellValue = cell.Value;
             if (cell.ColumnIndex == this.dataGridViewSnd.Columns["sndTrk"].Index)
             {
                 // Only the file column opens a dialog; a double click on any other column changes
                 // nothing.
-                GetTrackSoundFile(ref arr[cell.RowIndex].sndTrkFile, ref numRelayOrReportCELLVAL);
+                GetTrackSoundFile(ref arr[cell.RowIndex].sndTrkFile, ref cellValue);
             }
             else
 			{
@@ -201,7 +201,7 @@ namespace WeekSchedulerLoader
 			}
             // On Cancel or a rejected file the value passed in comes back unchanged, so the cell
             // keeps its old text.
-            cell.Value = numRelayOrReportCELLVAL;
+            cell.Value = cellValue;
         }
         private void DataGridViewInitValOfCurrentCell()
         {
@@ -210,16 +210,16 @@ namespace WeekSchedulerLoader
             if (cell.RowIndex >= this.arr.Length)
 				return;
 
-            object numRelayOrReportCELLVAL = cell.Value;
+            object cellValue = cell.Value;
             // An empty cell has nothing to clear.
-            if (numRelayOrReportCELLVAL == null)
+            if (cellValue == null)
 				return;
 
             if (cell.ColumnIndex == dg.Columns["sndTrk"].Index)
             {
                 arr[cell.RowIndex].sndTrkFile = null;
-                numRelayOrReportCELLVAL = "";
-                cell.Value = numRelayOrReportCELLVAL;
+                cellValue = "";
+                cell.Value = cellValue;
             }
 
         }

@@ -60,14 +60,14 @@ namespace WeekSchedulerLoader
             dataGridViewWeekTables.AutoGenerateColumns = false;
             dataGridViewWeekTables.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
 
-            DataGridViewTextBoxColumn numWeekTableCol = new DataGridViewTextBoxColumn();
-            numWeekTableCol.Name = "weekDay";
-            numWeekTableCol.HeaderText = "День недели";
-            numWeekTableCol.Width = 100;
-            numWeekTableCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
-            numWeekTableCol.Resizable = DataGridViewTriState.False;
-            numWeekTableCol.ReadOnly = true;
-            dataGridViewWeekTables.Columns.Add(numWeekTableCol);
+            DataGridViewTextBoxColumn weekDayCol = new DataGridViewTextBoxColumn();
+            weekDayCol.Name = "weekDay";
+            weekDayCol.HeaderText = "День недели";
+            weekDayCol.Width = 100;
+            weekDayCol.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
+            weekDayCol.Resizable = DataGridViewTriState.False;
+            weekDayCol.ReadOnly = true;
+            dataGridViewWeekTables.Columns.Add(weekDayCol);
 
             DataGridViewComboBoxColumn weekTableCol = new DataGridViewComboBoxColumn();
             weekTableCol.Name = "weekTable";
