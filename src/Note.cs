@@ -20,9 +20,9 @@ public class Note : IEquatable<Note>
     [XmlIgnore] public Relay relay;
     /// <summary>Индекс реле</summary>
     [XmlElement] public int relayIndex;
-    /// <summary>Путь к панели статистики</summary>
+    /// <summary>Путь к звуковому файлу оповещения</summary>
     [XmlIgnore] public string reportTrack;
-    /// <summary>Индекс в базе данных окна</summary>
+    /// <summary>Индекс звукового файла в списке проекта</summary>
     [XmlElement] public int reportIndex;
 
     [XmlIgnore]

@@ -111,8 +111,7 @@ public class Relay : IEquatable<Relay>
         }
 
         if (this.num != cmpObj.num) return false;
-        // string.Compare is ordinal-insensitive here: it is culture-aware and case-sensitive, and
-        // two nulls count as equal.
+        // string.Compare is culture-aware and case-sensitive here, and two nulls count as equal.
         if (string.Compare(this.name, cmpObj.name) != 0) return false;
 
         return true;

@@ -70,7 +70,7 @@ namespace WeekSchedulerLoader
             if (null == cmpObj) { return false; }
             if (object.ReferenceEquals(this, cmpObj)) { return true; }
             
-            // Ordinal, case-sensitive name comparison; a null name equals only another null name.
+            // Culture-aware, case-sensitive name comparison; a null name equals only another null name.
             if (string.Compare(name, cmpObj.name) != 0) { return false; }
             if (notes.Count != cmpObj.notes.Count) { return false; }
 
