@@ -109,24 +109,24 @@ namespace WeekSchedulerLoader
         }
 
         /// <summary>
-        /// Returns false after a message box for any rejection. A fmt size other than 16 or 18
-        /// throws, and callers get no false for it.
+        /// Returns false after a message box for any rejection, a fmt size other than 16 or 18
+        /// included.
         /// </summary>
         public static bool CheckWavFileHeader(string filePath)
         {
             uint chunkSize = Wave.GetChunkSize(filePath);
-            switch (chunkSize)
-            {
-                case 16:
-                case 18:
-                    break;
-                default:
-                    throw new Exception("Неверный формат wav файла (chunkSize = " + chunkSize.ToString() + ")");
-            }
-
             FileStream fileStream = File.Open(filePath, FileMode.Open, FileAccess.Read);
             try
             {
+                switch (chunkSize)
+                {
+                    case 16:
+                    case 18:
+                        break;
+                    default:
+                        throw new Exception("Неверный формат wav файла (chunkSize = " + chunkSize.ToString() + ")");
+                }
+
                 BinaryReader binaryReader = new BinaryReader(fileStream);
                 string filename = Path.GetFileNameWithoutExtension(filePath);
                 //ANSI ASCII

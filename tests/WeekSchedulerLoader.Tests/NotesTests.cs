@@ -164,6 +164,8 @@ namespace WeekSchedulerLoader.Tests
             Ui.WriteWav(good, 8000, new short[800]);
             string bad = Path.Combine(dir, "odd.wav");
             Ui.WriteWav(bad, 12000, new short[800]);
+            string text = Path.Combine(dir, "notwav.wav");
+            File.WriteAllText(text, "hello, this is not a wav file at all");
 
             Ui.Run(() =>
             {
@@ -180,6 +182,11 @@ namespace WeekSchedulerLoader.Tests
 
                     Ui.Dialogs(() => Main.DoubleClickCell(form, grid, 0, "relayOrReportName"), Ui.ChooseFile(bad), Ui.Press("OK"));
                     Assert.StartsWith("Частота дискретизации Файла \"odd\"", Ui.Messages.Single());
+                    Assert.Equal("bell", grid.Rows[0].Cells["relayOrReportName"].Value);
+                    Assert.Equal(good, table.Notes[0].reportTrack);
+
+                    Ui.Dialogs(() => Main.DoubleClickCell(form, grid, 0, "relayOrReportName"), Ui.ChooseFile(text), Ui.Press("OK"));
+                    Assert.StartsWith("Exception: Неверный формат wav файла (chunkSize = ", Ui.Messages.Single());
                     Assert.Equal("bell", grid.Rows[0].Cells["relayOrReportName"].Value);
                     Assert.Equal(good, table.Notes[0].reportTrack);
                 }
